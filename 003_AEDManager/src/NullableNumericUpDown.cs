@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+
+namespace AEDManager 
+{
+    public class NullableNumericUpDown : NumericUpDown
+    {
+        public NullableNumericUpDown()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// An empty string means no value; any other text is reported from Value in en-US format,
+        /// so "1.5" never becomes "1,5".
+        /// </summary>
+        public string StringValue
+        {
+            get 
+            {
+                if (String.IsNullOrEmpty(this.Text))
+                {
+                    return String.Empty;
+                }
+                else
+                {
+                    return Value.ToString(Globals.EnglishUSCulture.NumberFormat);
+                }
+            }
+            set
+            {
+                if (String.IsNullOrEmpty(value))
+                {
+                    this.Text = String.Empty;
+                }
+                else
+                {
+                    try
+                    {
+                        // Value is set first so an out-of-range or unparsable input throws before
+                        // Text changes; the box is then emptied and the exception rethrown.
+                        this.Value = Decimal.Parse(value);
+                        this.Text = value.ToString();
+                    }
+                    catch (Exception ex)
+                    {
+                        this.Text = String.Empty;
+                        throw ex;
+                    }
+                }
+            }
+        }
+    }
+}
