@@ -11,10 +11,6 @@ using System.Threading;
 
 namespace AEDManager
 {
-    /// <summary>
-    /// progress is a percentage from 0 to 100. state is null when the stage has not changed.
-    /// </summary>
-    public delegate void UpdateProgressDelegate(decimal progress, UpdateState? state);
 
     /// <summary>
     /// Serilaizable Details information about an AED.

@@ -6,14 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Threading;
-using AEDManager.Classes;
-using AEDManagerCore.Interfaces;
 using System.IO;
 using AEDManagerCore;
-using AEDManagerCore.ValidationRule;
-using AEDManagerCore.Config;
-using AEDManagerCore.Language;
-using AEDManager.IO;
 using System.Data.SqlTypes;
 using System.Xml;
 
@@ -596,7 +590,7 @@ namespace AEDManager
         /// Returns the value of the first "default_language" field, or a single space when the
         /// field list is null or has no such key.
         /// </summary>
-        private string GetDefaultLangVer(IEnumerable<AEDManager.Classes.XMLField> sum)
+        private string GetDefaultLangVer(IEnumerable<XMLField> sum)
         {
             if (sum == null)
             {
@@ -614,7 +608,7 @@ namespace AEDManager
         /// Returns the value of the first "alternate_language" field, or a single space when
         /// absent.
         /// </summary>
-        private string GetAlternateLangVer(IEnumerable<AEDManager.Classes.XMLField> sum)
+        private string GetAlternateLangVer(IEnumerable<XMLField> sum)
         {
             if (sum == null)
             {
@@ -848,7 +842,7 @@ namespace AEDManager
         /// </summary>
         private void UpdatePrimaryLanguageOptions()
         {
-            if (_data.DualLanguageFld.GetValueEnum<AEDManagerCore.EnabledDisabled>() == AEDManagerCore.EnabledDisabled.Disabled)
+            if (_data.DualLanguageFld.GetValueEnum<EnabledDisabled>() == EnabledDisabled.Disabled)
             {
                 this.cbDefaultLang.Visible = false;
             }
@@ -1808,7 +1802,7 @@ namespace AEDManager
                     reader1.Close();
                     // The hash is taken over Globals.Sha1key followed by the file text, so only
                     // holders of the same key can reproduce it.
-                    text = AEDManagerCore.Globals.Sha1key + text;
+                    text = Globals.Sha1key + text;
                     string modifiedhash =
                            cs.GenerateHash1(Encoding.ASCII.GetBytes(text));
                     IniParser1 iniparser1 = new IniParser1();
@@ -1844,7 +1838,7 @@ namespace AEDManager
 
                     StreamReader reader2 = new StreamReader(PrepareFlashdriveInfo.RootDirectory.FullName +
                         "Manifest.INI");
-                    string text1 = AEDManagerCore.Globals.Sha1key + reader2.ReadToEnd();
+                    string text1 = Globals.Sha1key + reader2.ReadToEnd();
                     reader2.Close();
                     // The temporary Manifest.INI exists only so that its text can be hashed; it is
                     // deleted once read.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace AEDManager
 {
-    static partial class Localize 
+    public partial class Localize
     {
         /// <summary>
         /// Convert.ToInt32 throws on non-numeric text and returns 0 for null, which maps to

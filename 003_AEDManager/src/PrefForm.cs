@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 using AEDManager;
-using AEDManagerCore.Animation;
 using System.Collections.Generic;
 
 namespace AEDManager

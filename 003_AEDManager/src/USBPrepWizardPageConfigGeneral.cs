@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using AEDConfigDefns;
-using AEDManager.Configuration.Validation;
 using System.Data.SqlClient;
-using AEDManager.Configuration;
 
 namespace AEDManager
 {

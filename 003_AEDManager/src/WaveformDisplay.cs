@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using AEDManagerCore.Report;
 using System.Drawing.Drawing2D;
-using AEDManager.Views;
 
 namespace AEDManager
 {

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Management;
 using System.Windows.Forms;
 using Ionic.Zip;
-using AED;
 using System.Drawing;
 using System.Drawing.Printing;
 
