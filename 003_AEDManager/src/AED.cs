@@ -825,7 +825,7 @@ namespace AEDManager
                 }
                     
                 resFormat.ReadFile();
-                IList<AEDRescueData> rescueData = xDoc.ToRescues2(this, resFormat.rsxd, existingAED);
+                IEnumerable<AEDRescueData> rescueData = xDoc.ToRescues2(this, resFormat.rsxd, existingAED);
 
                 foreach (AEDRescueData data in rescueData)
                 {
@@ -1524,7 +1524,7 @@ namespace AEDManager
 
 			if (firmwareFile != null && firmwareFile.Exists)
 			{
-				SendUpdateFile(IntentTask.altfw, firmwareFile, delegate(decimal x, UpdateState? y)
+				SendUpdateFile(IntentTask.fw, firmwareFile, delegate(decimal x, UpdateState? y)
 				{ toUpdate(x * ratio, y); });
 			}
 
@@ -1638,7 +1638,7 @@ namespace AEDManager
 
 			if (firmwareFile != null && firmwareFile.Exists)
 			{
-				SendUpdateFile(IntentTask.altfw, firmwareFile, delegate(decimal x, UpdateState? y)
+				SendUpdateFile(IntentTask.fw, firmwareFile, delegate(decimal x, UpdateState? y)
 				{ toUpdate(x * ratio, y); });
 			}
 
@@ -1941,7 +1941,7 @@ namespace AEDManager
                     Globals.PreventAutoStandby(); // Don't let the computer go into standby mode while we are uploading...
 
                     UpdateState state = UpdateState.ERASE_FIRMWARE;
-                    if (intentTask == IntentTask.altfw || intentTask == IntentTask.engfw)
+                    if (intentTask == IntentTask.fw || intentTask == IntentTask.engfw)
                     {
                         state = UpdateState.ERASE_FIRMWARE;
                     }
@@ -1964,7 +1964,7 @@ namespace AEDManager
                     if (SendIntent(intentTask, STATUS_ERASE_DONE))
                     {
                         FileInfo aedFile = null;
-                        if (intentTask == IntentTask.altfw || intentTask == IntentTask.engfw)
+                        if (intentTask == IntentTask.fw || intentTask == IntentTask.engfw)
                         {
                             aedFile = new FileInfo(Path.Combine(this.Drive.RootDirectory.FullName, "FIRMWARE.BIN"));
                             state = UpdateState.PROGRAM_FIRMWARE;
@@ -1994,7 +1994,7 @@ namespace AEDManager
                         List<string> results = new List<string>();
                         results.Add(STATUS_PROCESSING_INTENT);
 
-                        if (intentTask == IntentTask.altfw || intentTask == IntentTask.engfw)
+                        if (intentTask == IntentTask.fw || intentTask == IntentTask.engfw)
                         {
                             endTask = IntentTask.fwend;
                             results.Clear();

@@ -107,7 +107,7 @@ namespace AEDManager
           if (this.Parent.IsConnectedAndReady)
           {
             if (_data.AdultSVTSetting != null && 
-              ((_data.AdultSVTSetting == SVTSetting.Disable) ||
+              ((_data.AdultSVTSetting == SVTSetting.Disabled) ||
               (_data.AdultSVTSetting == SVTSetting.NoTherapy)))
             {
               // NoTherapy forces the rate to 330 and Disable forces it to 0, so the device gets a
@@ -118,7 +118,7 @@ namespace AEDManager
             }
 
             if (_data.PediatricSVTSetting != null &&
-              ((_data.PediatricSVTSetting == SVTSetting.Disable) ||
+              ((_data.PediatricSVTSetting == SVTSetting.Disabled) ||
               (_data.PediatricSVTSetting == SVTSetting.NoTherapy)))
             {
               _data.PediatricSVTRate =
@@ -169,7 +169,7 @@ namespace AEDManager
             if (this.Parent.IsConnectedAndReady)
             {
                 if (_data.AdultSVTSetting != null &&
-                  ((_data.AdultSVTSetting == SVTSetting.Disable) ||
+                  ((_data.AdultSVTSetting == SVTSetting.Disabled) ||
                   (_data.AdultSVTSetting == SVTSetting.NoTherapy)))
                 {
                     _data.AdultSVTRate =
@@ -178,7 +178,7 @@ namespace AEDManager
                 }
 
                 if (_data.PediatricSVTSetting != null &&
-                  ((_data.PediatricSVTSetting == SVTSetting.Disable) ||
+                  ((_data.PediatricSVTSetting == SVTSetting.Disabled) ||
                   (_data.PediatricSVTSetting == SVTSetting.NoTherapy)))
                 {
                     _data.PediatricSVTRate =
@@ -245,7 +245,7 @@ namespace AEDManager
         public void SaveConfigADX(FileInfo fileToSave)
         {
             if (_data.AdultSVTSetting != null &&
-              ((_data.AdultSVTSetting == SVTSetting.Disable) ||
+              ((_data.AdultSVTSetting == SVTSetting.Disabled) ||
               (_data.AdultSVTSetting == SVTSetting.NoTherapy)))
             {
                 _data.AdultSVTRate =
@@ -254,7 +254,7 @@ namespace AEDManager
             }
 
             if (_data.PediatricSVTSetting != null &&
-              ((_data.PediatricSVTSetting == SVTSetting.Disable) ||
+              ((_data.PediatricSVTSetting == SVTSetting.Disabled) ||
               (_data.PediatricSVTSetting == SVTSetting.NoTherapy)))
             {
                 _data.PediatricSVTRate =

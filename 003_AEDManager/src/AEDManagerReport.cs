@@ -1363,8 +1363,8 @@ namespace AEDManager
 
          Obretec.PDFOne.PDFPage page = getDefaultPage(hdr_text, ftr_text);
          IncidentData incident = rescue.Data.Incident;
-         AEDData aed = rescue.Data.AEDData;
-         Demographics demo = rescue.Data.Demographics;
+         AEDSummaryData aed = rescue.Data.AEDData;
+         PatientDemographics demo = rescue.Data.Demographics;
 
          PDFDisplayableTable pdt = new PDFDisplayableTable();
          string CapacityRemaining;
@@ -1420,8 +1420,8 @@ namespace AEDManager
 
          Obretec.PDFOne.PDFPage page = getDefaultPage(hdr_text, ftr_text);
          IncidentData incident = rescue.Data.Incident;
-         AEDData aed = rescue.Data.AEDData;
-         Demographics demo = rescue.Data.Demographics;
+         AEDSummaryData aed = rescue.Data.AEDData;
+         PatientDemographics demo = rescue.Data.Demographics;
 
          //dates go here
          PDFDisplayableTable pdt = new PDFDisplayableTable();

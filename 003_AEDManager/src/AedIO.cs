@@ -44,17 +44,15 @@ namespace AEDManager
         {
             // The share mode is 0, so the device file is opened exclusively; a second open during
             // the transfer fails.
-            SafeFileHandle handle;
-            if (rw == ReadWrite.Read)
-                handle = CreateFile(path, GENERIC_READ, 0, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
-            else
-                handle = CreateFile(path, GENERIC_WRITE, 0, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_WRITE_THROUGH|FILE_FLAG_NO_BUFFERING, IntPtr.Zero);
             // An open failure of any kind is reported as the device not being connected.
-            if (handle.IsInvalid)
+            try
+            {
+                return new FileStream(path, FileMode.Open, rw == ReadWrite.Read ? FileAccess.Read : FileAccess.Write, FileShare.None, 4096, rw == ReadWrite.Read ? FileOptions.None : FileOptions.WriteThrough);
+            }
+            catch (Exception)
             {
                 throw new AEDNotConnectedException(Localize.LocalMessage("localized_msg_Could_not_find_file","M11401"));
             }
-            return new FileStream(handle, rw == ReadWrite.Read ? FileAccess.Read : FileAccess.Write);
         }
 
 

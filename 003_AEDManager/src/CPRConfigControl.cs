@@ -163,7 +163,7 @@ namespace AEDManager
                     case "Compressions_Only":
                         {//Compressions 
                             cbMetronome.UnderlyingData = _data.Adult_HandsOnlyCompSound;
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                             {
                                cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
 
@@ -255,7 +255,7 @@ namespace AEDManager
                         {//Compressions 
                             cbMetronome.UnderlyingData = _data.Pediatric_HandsOnlyCompSound;
 
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                             {
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
 
@@ -364,7 +364,7 @@ namespace AEDManager
                             numericNumSets.ReadOnly = true;     
                           
                             _data.Adult_HandsOnlyCompSound.Value = cbMetronome.ComboboxSelectedValue;
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             else
                             {
@@ -441,7 +441,7 @@ namespace AEDManager
                             numericNumSets.ReadOnly = true;
 
                             _data.Pediatric_HandsOnlyCompSound.Value = cbMetronome.ComboboxSelectedValue;
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             else
                             {
@@ -708,7 +708,7 @@ namespace AEDManager
                             cbTimeout.UnderlyingData = _data.Adult_FullTimeout;
                             cbTimeout.ReadOnly = false;
                             _data.Adult_FullCompSound.SetToDefault();
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                             {
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             }
@@ -758,7 +758,7 @@ namespace AEDManager
                             numericNumSets.UnderlyingData = null;
                             numericNumSets.ReadOnly = true;
                             _data.Adult_HandsOnlyCompSound.SetToDefault();
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             else
                                 cbMetronome.ShowAllOptions();
@@ -798,7 +798,7 @@ namespace AEDManager
                             cbTimeout.ReadOnly = false;
                             _data.Pediatric_FullCompSound.SetToDefault();
 
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             else
                             {
@@ -850,7 +850,7 @@ namespace AEDManager
                             numericNumSets.ReadOnly = true;
                             _data.Pediatric_HandsOnlyCompSound.SetToDefault();
 
-                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.FULL)
+                            if (_data.PromptingLevelFld.GetValueEnum<PromptingLevel>() != PromptingLevel.Advanced)
                                 cbMetronome.HideOption(CPRSound.No_Metronome.ToString());
                             else
                             {

@@ -217,7 +217,7 @@ namespace AEDManager
                 field.Key = key.InnerText;
                 // Enum.Parse is case-sensitive, so the level text must match a Permission member
                 // name exactly.
-                field.EditLevel = editLevel != null ? (Permission)Enum.Parse(typeof(Permission), editLevel.InnerText) : Permission.ADVANCED;
+                field.EditLevel = editLevel != null ? (Permission)Enum.Parse(typeof(Permission), editLevel.InnerText) : Permission.ADMINISTRATOR;
                 fields.Add(field);
             }
 
@@ -552,12 +552,12 @@ namespace AEDManager
                 }
 
                 XmlNode key = fieldData.SelectSingleNode(prefix + ":Key", nsmgr);
-                XmlNode value = fieldData.SelectSingleNode(prefix + ":Value", nsmgr);
+                XmlNode valueNode = fieldData.SelectSingleNode(prefix + ":Value", nsmgr);
                 XmlNode editLevel = fieldData.SelectSingleNode(prefix + ":EditLevel", nsmgr);
 
                 field.Key = key.InnerText;
-                field.Value = value.InnerText;
-                field.EditLevel = editLevel != null ? (Permission)Enum.Parse(typeof(Permission), editLevel.InnerText) : Permission.ADVANCED;
+                field.Value = valueNode.InnerText;
+                field.EditLevel = editLevel != null ? (Permission)Enum.Parse(typeof(Permission), editLevel.InnerText) : Permission.ADMINISTRATOR;
                 fields.Add(field);
             }
 
@@ -699,7 +699,7 @@ namespace AEDManager
             EventMetaData eventmetadata;
             UInt32 totalBytesToRead, eventId, Syslog_tick_count;
             UInt32 entryStatusWord, junk;
-            Int64 eventDataStart, EventAge;
+            Int64 eventDataStart; UInt32 EventAge;
 
             // A missing file gives an empty list rather than an error.
             if (File.Exists(filePath))

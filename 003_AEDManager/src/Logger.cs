@@ -98,6 +98,11 @@ namespace AEDManager
             }
         }
 
+        public void DebugPrintln(string str)
+        {
+            LogString(str);
+        }
+
         public void DumpObject(object o)
         {
             LogString(Utility.DumpObject(o));

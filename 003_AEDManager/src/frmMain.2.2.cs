@@ -195,7 +195,7 @@ namespace AEDManager
                 // The capacity value is round-tripped through its string form before it reaches
                 // the battery icon.
                 batteryIconAED.BatteryPercentage = double.Parse(m_selectedAED.Data.BatteryCapacityRemaining.Value.ToString());
-                string status = m_selectedAED.Status;
+                AEDStatus status = m_selectedAED.Status;
                 
 
                 buttonShutdown.Enabled = m_selectedAED.IsConnected;
