@@ -4,6 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The tests start from an empty data folder (Mono keeps ApplicationData under XDG_CONFIG_HOME).
+export XDG_CONFIG_HOME="$(mktemp -d)"
 if [ -f stubs/gtpdf32/Makefile ]; then make -s -C stubs/gtpdf32; fi
 dotnet build AEDManager.sln -c Debug -nologo -v q
 RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
