@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Resources;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AEDManager
@@ -100,5 +103,181 @@ namespace AEDManager
             {   789,  Localize.LocalMessage("localized_string_CONFIRM_KEY_OVERRIDE_Confirm_Key_no") },
             {       790,  Localize.LocalMessage("localized_string_MULTI_2_5_KEY_OVERRIDE_Both_2_and_5_Key") }
         };
+
+        private static ResourceManager strings;
+
+        /// <summary>
+        /// The program's string table (Strings.resx). Created on first use, because errDictionary
+        /// looks messages up while the class is still initializing.
+        /// </summary>
+        private static ResourceManager Strings
+        {
+            get
+            {
+                if (strings == null)
+                {
+                    strings = new ResourceManager("AEDManager.Strings", typeof(Localize).Assembly);
+                }
+                return strings;
+            }
+        }
+
+        private static readonly CultureInfo[] supportedLanguages = { new CultureInfo("en-US") };
+
+        private Control _owner;
+
+        /// <summary>
+        /// owner is the form or control whose captions LoadStrings fills; it may be null.
+        /// </summary>
+        public Localize(Control owner)
+        {
+            _owner = owner;
+        }
+
+        public IEnumerable<CultureInfo> SupportedLanguages
+        {
+            get { return supportedLanguages; }
+        }
+
+        /// <summary>
+        /// Text for key in the current UI language; a key missing from the table is returned as it is.
+        /// </summary>
+        public static string LocalMessage(string key)
+        {
+            return Strings.GetString(key) ?? key;
+        }
+
+        /// <summary>
+        /// The message followed by its code, e.g. "Could not find file. M1101".
+        /// </summary>
+        public static string LocalMessage(string key, string code)
+        {
+            return LocalMessage(key) + ". " + code;
+        }
+
+        /// <summary>
+        /// Text for key in the given culture, or null when the table has no such key.
+        /// </summary>
+        public static string LoadString2(string key, CultureInfo culture)
+        {
+            return Strings.GetString(key, culture);
+        }
+
+        /// <summary>
+        /// The supported language for lang: the same name, else one of the same language
+        /// ("en-GB" gives "en-US"); "" when the language is not supported.
+        /// </summary>
+        public static string GetSupportedLang(string lang)
+        {
+            foreach (CultureInfo c in supportedLanguages)
+            {
+                if (c.Name == lang || c.TwoLetterISOLanguageName == lang.Split('-')[0])
+                {
+                    return c.Name;
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Compression depths are shown in inches for US English and in cm otherwise.
+        /// </summary>
+        public static bool IsBritishUnits(string lang)
+        {
+            return lang == "en-US";
+        }
+
+        public static string GetLocalieFontString(string lang)
+        {
+            return "Arial";
+        }
+
+        /// <summary>
+        /// Elapsed time as hours:minutes:seconds, e.g. "00:03:25".
+        /// </summary>
+        public static string TimeSpanToString(TimeSpan ts)
+        {
+            return string.Format("{0:00}:{1:00}:{2:00}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+        }
+
+        public string LocalString(string key)
+        {
+            return LocalMessage(key);
+        }
+
+        /// <summary>
+        /// Sets the text of every control under the owner that has an entry named
+        /// "OwnerName.ControlName.Text" in the table.
+        /// </summary>
+        public void LoadStrings()
+        {
+            if (_owner != null)
+            {
+                LoadStrings(_owner, _owner.Name);
+            }
+        }
+
+        private static void LoadStrings(Control parent, string ownerName)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                string text = Strings.GetString(ownerName + "." + c.Name + ".Text");
+                if (text != null)
+                {
+                    c.Text = text;
+                }
+                LoadStrings(c, ownerName);
+            }
+        }
+
+        public void SwitchLanguage(CultureInfo culture)
+        {
+            Thread.CurrentThread.CurrentUICulture = culture;
+            LoadStrings();
+        }
+
+        public string GetCurrentLang()
+        {
+            return Thread.CurrentThread.CurrentUICulture.Name;
+        }
+
+        public void SetCurrentLang(string lang)
+        {
+            SwitchLanguage(new CultureInfo(lang));
+        }
+
+        /// <summary>
+        /// Names read from the AED (annotations, event log entries, configuration options, patient
+        /// fields, SVT settings) are shown from the table when it has them, else as they are.
+        /// </summary>
+        private static string DeviceString(string name)
+        {
+            return name == null ? null : LocalMessage(name);
+        }
+
+        public string GetAnnString(string name)
+        {
+            return DeviceString(name);
+        }
+
+        public string GetConfigString(string name)
+        {
+            return DeviceString(name);
+        }
+
+        public string GetEventLogString(string name)
+        {
+            return DeviceString(name);
+        }
+
+        public string GetPatientInfoString(string name)
+        {
+            return DeviceString(name);
+        }
+
+        public string GetSvtRateString(string name)
+        {
+            return DeviceString(name);
+        }
     }
 }
