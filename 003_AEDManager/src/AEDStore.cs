@@ -579,8 +579,8 @@ namespace AEDManager
                     }
 
                 }
-                // Is the USB drive (flash) connected?
-                else if (d.IsReady && d.DriveType == DriveType.Removable)
+                // Is the USB drive (flash) connected? (Mono on Linux reports a stick as Fixed.)
+                else if (d.IsReady && (d.DriveType == DriveType.Removable || d.DriveType == DriveType.Fixed))
                 {
                     // Check the folders to see if AED data exists
                     try
