@@ -30,7 +30,7 @@ namespace AEDManager
            
             iniPath = directoryName + @"\" + iniPath;
             // Strips the six-character "file:\" prefix that is left from the CodeBase URI.
-            iniPath = iniPath.Remove(0, 6);  
+            iniPath = iniPath.Remove(0, 5).TrimStart('\\');  
 
             if (File.Exists(iniPath))
             {

@@ -718,7 +718,7 @@ namespace AEDManager
             // CodeBase is a URI. After GetDirectoryName it starts with "file:\", which is 6
             // characters, so they are removed to get a local path. For example,
             // "file:\C:\App\Resources\CONFIG.ADX" becomes "C:\App\Resources\CONFIG.ADX".
-            file = file.Remove(0, 6);
+            file = file.Remove(0, 5).TrimStart('\\');
             if (!string.IsNullOrEmpty(file) && System.IO.File.Exists(file))
             {
                 try

@@ -98,7 +98,7 @@ namespace AEDManager
             string langFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + AppConfig.Preferences.Lang;
             // CodeBase returns a URI, and GetDirectoryName leaves it as "file:\" plus the path.
             // Removing the first 6 characters leaves a plain local path.
-            langFolder = langFolder.Remove(0, 6); // remove the file:\\ prefix
+            langFolder = langFolder.Remove(0, 5).TrimStart('\\'); // remove the file:\\ prefix
 
             if( Getfile( langFolder ) != null)     {
                 Process.Start( Getfile(langFolder).FullName);
