@@ -164,9 +164,9 @@ namespace AEDManager
                 headerHeight = headerSize.Height;
             }
 
-            this._waveFormDsp.DrawGrid(g:gdiPage, 
-                leftMargin: leftMarginTmp, 
-                topMargin: topMarginTmp + headerHeight, 
+            this._waveFormDsp.DrawGrid(gGrid:gdiPage, 
+                xMargin: leftMarginTmp, 
+                yMargin: topMarginTmp + headerHeight, 
                 width: printableWidthTmp, 
                 height: printableHeightTmp);
 
