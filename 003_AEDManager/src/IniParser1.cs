@@ -29,7 +29,7 @@ namespace AEDManager
             string directoryName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
            
             iniPath = directoryName + @"\" + iniPath;
-            // Strips the six-character "file:\" prefix that is left from the CodeBase URI.
+            // Strips the "file:" prefix that is left from the CodeBase URI, and the "\" after it on Windows.
             iniPath = iniPath.Remove(0, 5).TrimStart('\\');  
 
             if (File.Exists(iniPath))

@@ -715,8 +715,8 @@ namespace AEDManager
         {
             AEDConfigurationData data = null;
             string file = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\" + filePathConfig;
-            // CodeBase is a URI. After GetDirectoryName it starts with "file:\", which is 6
-            // characters, so they are removed to get a local path. For example,
+            // CodeBase is a URI. After GetDirectoryName it starts with "file:\" ("file:/" under
+            // Mono); "file:" and any "\" after it are removed to get a local path. For example,
             // "file:\C:\App\Resources\CONFIG.ADX" becomes "C:\App\Resources\CONFIG.ADX".
             file = file.Remove(0, 5).TrimStart('\\');
             if (!string.IsNullOrEmpty(file) && System.IO.File.Exists(file))

@@ -97,7 +97,7 @@ namespace AEDManager
             if (AppConfig.Preferences.Lang == "Not-Set") { return; }
             string langFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + AppConfig.Preferences.Lang;
             // CodeBase returns a URI, and GetDirectoryName leaves it as "file:\" plus the path.
-            // Removing the first 6 characters leaves a plain local path.
+            // Removing "file:" and any "\" after it leaves a plain local path.
             langFolder = langFolder.Remove(0, 5).TrimStart('\\'); // remove the file:\\ prefix
 
             if( Getfile( langFolder ) != null)     {

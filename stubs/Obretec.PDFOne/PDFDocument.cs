@@ -1,6 +1,8 @@
 // Stands in for the outside PDF library Obretec.PDFOne (not in the repo): a document of pages,
 // written to a PDF file with PDFsharp on Save.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.ComponentModel;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
@@ -58,6 +60,7 @@ namespace Obretec.PDFOne
         public void Close() { Pages.Clear(); }
     }
 
+    [TypeConverter(typeof(PDFSettingsConverter))]
     public class PDFDocInfo
     {
         public string Author { get; set; }
@@ -66,7 +69,31 @@ namespace Obretec.PDFOne
         public string Title { get; set; }
     }
 
+    [TypeConverter(typeof(PDFSettingsConverter))]
     public class PDFEmail { }
+    [TypeConverter(typeof(PDFSettingsConverter))]
     public class PDFSecurity { }
+    [TypeConverter(typeof(PDFSettingsConverter))]
     public class PDFViewerPreferences { }
+
+    /// <summary>
+    /// Reads the settings objects that a form's designer keeps in its .resx as text: each is
+    /// made with its defaults.
+    /// </summary>
+    public class PDFSettingsConverter : TypeConverter
+    {
+        private readonly Type type;
+
+        public PDFSettingsConverter(Type type) { this.type = type; }
+
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            return value is string ? Activator.CreateInstance(type) : base.ConvertFrom(context, culture, value);
+        }
+    }
 }
