@@ -25,7 +25,7 @@ namespace AEDManager
         private EventData data = null;
         private EventMetaDataList _eventsData = null;
         private EventMetaData _eventData = null;
-        private SelfTestControl stControl;
+        private SelfTest stControl;
         private BatteryInfoControl biControl;
         private System.Windows.Forms.TextBox tbControl;
         private uint LastEventEntryNum = 0;
@@ -165,7 +165,7 @@ namespace AEDManager
             _localize = new Localize(this);
             this.showCrit = true;
             this.showDev = true;
-            this.stControl = new SelfTestControl();
+            this.stControl = new SelfTest();
             this.biControl = new BatteryInfoControl();
             this.tbControl = new System.Windows.Forms.TextBox();
             this.tbControl.Multiline = true;
