@@ -193,9 +193,9 @@ namespace AEDManager
 			// Clearing first makes the file mirror memory, so a key removed from appSettings is
 			// also removed from disk.
 			configFile.AppSettings.Settings.Clear();
-			// Setting File to null drops any external appSettings file reference, so the values
+			// Setting File to "" drops any external appSettings file reference, so the values
 			// are written inline in this file.
-			configFile.AppSettings.File = null;
+			configFile.AppSettings.File = "";
 
 			foreach(string key in appSettings.Keys)
 			{
