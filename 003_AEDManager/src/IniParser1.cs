@@ -29,8 +29,8 @@ namespace AEDManager
             string directoryName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
            
             iniPath = directoryName + @"\" + iniPath;
-            // Strips the six-character "file:\" prefix that is left from the CodeBase URI.
-            iniPath = iniPath.Remove(0, 6);  
+            // Strips the "file:" prefix that is left from the CodeBase URI, and the "\" after it on Windows.
+            iniPath = iniPath.Remove(0, 5).TrimStart('\\');  
 
             if (File.Exists(iniPath))
             {
