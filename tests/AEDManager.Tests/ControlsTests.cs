@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AEDManager.Tests
+{
+    public class ControlsTests
+    {
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        static List<Events_SubInfo> Sub(string status)
+        {
+            return new List<Events_SubInfo> {
+                new Events_SubInfo { Name = "Type", Value = "1", EnumValue = "Daily", Show = 1 },
+                new Events_SubInfo { Name = "Status", Value = "2", EnumValue = status, Show = 1 } };
+        }
+
+        [Fact]
+        public void SelfTestListsCompletedSelfTestsAndErrors()
+        {
+            var aed = new AED();
+            aed.EventLogData = new EventMetaDataList { EventDataList = new List<EventMetaData> {
+                new EventMetaData(1000, Sub("Completed"), "Selftest", 1, 1),
+                new EventMetaData(1100, Sub("Started"), "Selftest", 2, 1),
+                new EventMetaData(1200, Sub("Completed"), "Power On", 3, 1) } };
+            var control = new SelfTest();
+            control.AED = aed;
+            control.Errors = new List<AEDError> { new AEDError { ID = 255, Sec = 100 } };
+
+            var tests = Find<ListView>(control, "listViewSelfTests");
+            Assert.Single(tests.Items);
+            Assert.Contains(new Localize(null).GetEventLogString("Daily"), tests.Items[0].SubItems[2].Text);
+            Assert.Equal("0xFF", Find<ListView>(control, "listViewErrors").Items[0].SubItems[1].Text);
+        }
+
+        static XMLFieldEnumeration Field(string key, string value, params string[] options)
+        {
+            return new XMLFieldEnumeration { Key = key, Value = value, EnumValues = new List<string>(options) };
+        }
+
+        [Fact]
+        public void ShockSettingsLoadFieldsAndRaiseDataChangedOnEdit()
+        {
+            var vfvt = new XMLFieldInt { Key = "adult_vfvt_rate", Value = "180", MinValue = 150, MaxValue = 250 };
+            var svt = new XMLFieldInt { Key = "adult_svt_rate", Value = "200", MinValue = 150, MaxValue = 300 };
+            var setting = Field("adult_svt_setting", "Value", "Disabled", "NoTherapy", "Value");
+            var first = Field("adult_shock_energy_first", "Low", "Low", "High");
+            var second = Field("adult_shock_energy_second", "Low", "Low", "High");
+            var third = Field("adult_shock_energy_third", "High", "Low", "High");
+            var options = Field("shock_energy_Enums_Adult", "Low Low High", "Low Low High", "High High High");
+
+            var control = new ShockSettingControl();
+            var form = new Form();
+            form.Controls.Add(control);
+            form.Show();
+            try
+            {
+                control.UnderlyingData = new ShockSettingControl.ShockData(vfvt, svt, setting, first, second, third, options);
+                var vfvtNumeric = Find<UIConfigNumericUpDownControl>(control, "numericVFVTRate");
+                var energy = Find<UIConfigComboBoxControl>(control, "cbShockEnergyProtocol");
+                Assert.Equal(180, vfvtNumeric.NumericUpDownValue);
+                Assert.Equal(200, Find<UIConfigNumericUpDownControl>(control, "numericSVTRate").NumericUpDownValue);
+                Assert.Equal("Low Low High", energy.ComboboxSelectedValue);
+
+                int raised = 0;
+                control.DataChanged += (s, e) => raised++;
+                energy.ComboboxSelectedValue = "High High High";
+                Assert.NotEqual(0, raised);
+                Assert.Equal(new[] { "High", "High", "High" }, new[] { first.Value, second.Value, third.Value });
+
+                vfvtNumeric.NumericUpDownValue = 190;
+                Assert.Equal("190", vfvt.Value);
+
+                // Without SVT therapy by rate there is no SVT rate to edit.
+                Find<UIConfigComboBoxControl>(control, "cbSVTSetting").ComboboxSelectedValue = "Disabled";
+                Assert.Null(Find<UIConfigNumericUpDownControl>(control, "numericSVTRate").UnderlyingData);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SetPasswordWritesHashThatTheSplashCheckAccepts()
+        {
+            Globals.AppDataDirectory.Create();
+            string path = Path.Combine(Globals.AppDataDirectory.FullName, "AEDManager.BIN");
+            byte[] saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            var form = new SetPassword();
+            try
+            {
+                form.SetIntialPassword(true);
+                form.Show();
+                Find<TextBox>(form, "textBoxNew").Text = "s3cret";
+                Find<TextBox>(form, "textBoxConfirm").Text = "s3cret";
+                Find<Button>(form, "buttonOK").PerformClick();
+
+                // The same read and comparison as SplashForm.buttonContinue_Click.
+                string stored;
+                using (var reader = new BinaryReader(new FileStream(path, FileMode.Open)))
+                    stored = reader.ReadString();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(Utility.Encrypt_Password("s3cret"), stored);
+                Assert.NotEqual(Utility.Encrypt_Password("wrong"), stored);
+            }
+            finally
+            {
+                form.Dispose();
+                if (saved != null) File.WriteAllBytes(path, saved); else File.Delete(path);
+            }
+        }
+    }
+}
