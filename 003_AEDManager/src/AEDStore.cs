@@ -932,7 +932,7 @@ namespace AEDManager
             // it right away.
             GC.Collect();
 
-            return aedrecSaved;
+            return aedrecSaved ?? aedRecAdded;
         }
 
         public static void ExportAED(AedRecord aedRec, FileInfo destFile, bool includePatientInfo)

@@ -24,7 +24,7 @@ namespace AEDManager
 
         public override string ToString()
         {
-            return DateTime.ToString() + " " + GetLocalizedTimeZoneString();
+            return DateTime.ToString();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace AEDManager.Tests
     public class DriveWatchTests
     {
         // The data-gather stick sample (CSCG5_*/utc<secs>/...), the same one the import test reads.
-        static readonly string SampleZip = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SampleStick.zip");
+        static readonly string SampleStick = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick");
 
         static void Sh(string command)
         {
@@ -32,11 +32,9 @@ namespace AEDManager.Tests
         public void MountedStickIsLoadedAndItsUnmountSeen()
         {
             string dir = Path.Combine(Path.GetTempPath(), "drivewatch-" + Guid.NewGuid().ToString("N"));
-            string layout = Path.Combine(dir, "layout"), stick = Path.Combine(dir, "stick"), image = Path.Combine(dir, "stick.img");
+            string stick = Path.Combine(dir, "stick"), image = Path.Combine(dir, "stick.img");
             Directory.CreateDirectory(stick);
-            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(SampleZip))
-                zip.ExtractAll(layout);
-            Sh("mkfs.ext2 -q -d " + layout + " " + image + " 8M");
+            Sh("mkfs.ext2 -q -d " + SampleStick + " " + image + " 8M");
 
             AEDStore store = AEDStore.Instance;
             store.StartWatchingDrives();
