@@ -35,13 +35,11 @@ namespace AEDManager
         /// </summary>
         public static readonly Dictionary<int, string> UTCLocalizedMap = BuildUTCLocalizedMap();
 
-        public static DirectoryInfo AppDataDirectory
-        {
-            get
-            {
-                return Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AEDManager"));
-            }
-        }
+        /// <summary>
+        /// The program's data folder under the user's application-data folder, created once when
+        /// the class is first used.
+        /// </summary>
+        public static readonly DirectoryInfo AppDataDirectory = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AEDManager"));
 
         private static Dictionary<int, string> BuildUTCLocalizedMap()
         {
