@@ -1177,7 +1177,7 @@ namespace AEDManager
             if (Directory.Exists(unzippedpath)) { Directory.Delete(unzippedpath,true); }
             if (!Unzip(zipfilename, unzippedpath))
             {
-                MessageBox.Show(Localize.LocalMessage("locallzed_msg_Unable_to_Import"));
+                ShowMessage(Localize.LocalMessage("locallzed_msg_Unable_to_Import"));
                 return false;
             }
 
@@ -1191,12 +1191,25 @@ namespace AEDManager
         }
 
 
+        /// <summary>
+        /// The import runs on a worker thread, where Mono's message box never answers, so the
+        /// message is shown on the UI thread of an open form.
+        /// </summary>
+        private static void ShowMessage(string text)
+        {
+            Form form = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (form != null && form.InvokeRequired)
+                form.Invoke((MethodInvoker)delegate () { MessageBox.Show(text); });
+            else
+                MessageBox.Show(text);
+        }
+
         private int ImportAedRawData(string unzippedpath, List<AedRecord> aedlist)
         {
             if (Directory.Exists(unzippedpath) == false)
             {
                 Logger.Instance.LogString("Unzipped data folder does not exist: " + unzippedpath);
-                MessageBox.Show(Localize.LocalMessage("locallzed_msg_Unable_to_Import"));
+                ShowMessage(Localize.LocalMessage("locallzed_msg_Unable_to_Import"));
                 return 0;
             }
           

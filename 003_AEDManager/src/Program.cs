@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace AEDManager
@@ -6,21 +7,28 @@ namespace AEDManager
     static class Program
     {
         /// <summary>
-        /// The main form stops its constructor early while no language is chosen; the language
-        /// is then asked for and the form is built again with it.
+        /// The main form stops its constructor early while no language is chosen; such a form only
+        /// asks for the language. While no administrator password is stored, the first one is
+        /// asked for next, before the main form shows its splash.
         /// </summary>
         [STAThread]
         static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            frmMain form = new frmMain();
-            if (!form.CheckLanguageSetting())
+            if (AppConfig.Preferences.Lang == "Not-Set")
             {
-                form.Dispose();
-                form = new frmMain();
+                frmMain languageForm = new frmMain();
+                languageForm.CheckLanguageSetting();
+                languageForm.Dispose();
             }
-            Application.Run(form);
+            if (!File.Exists(Path.Combine(Globals.AppDataDirectory.FullName, "AEDManager.BIN")))
+            {
+                SetPassword setPassword = new SetPassword();
+                setPassword.SetIntialPassword(true);
+                setPassword.ShowDialog();
+            }
+            Application.Run(new frmMain());
         }
     }
 }

@@ -136,15 +136,17 @@ namespace AEDManager
         }
 
         /// <summary>
-        /// Unpacks a .gz export beside it, under its name without ".gz".
+        /// Unpacks a .gz export beside it, under its name without ".gz". A bad archive throws
+        /// before anything is written.
         /// </summary>
         public static void UnZipExportedFile(string gzFullName)
         {
             using (FileStream input = File.OpenRead(gzFullName))
             using (GZipStream gz = new GZipStream(input, CompressionMode.Decompress))
-            using (FileStream output = File.Create(RemoveExtenstionNoCase(gzFullName, ".gz")))
+            using (MemoryStream output = new MemoryStream())
             {
                 gz.CopyTo(output);
+                File.WriteAllBytes(RemoveExtenstionNoCase(gzFullName, ".gz"), output.ToArray());
             }
         }
     }

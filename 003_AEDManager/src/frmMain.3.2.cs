@@ -615,7 +615,6 @@ namespace AEDManager
                         FileInfo importFile = new FileInfo(ofd.FileName);
                         if (importFile != null)
                         {
-                            Utility.UnZipExportedFile(importFile.FullName);
                             string unzippedfile = Utility.RemoveExtenstionNoCase(ofd.FileName, ".gz");
                             if (!String.IsNullOrEmpty(unzippedfile))
                             {
@@ -629,6 +628,8 @@ namespace AEDManager
                             {
                                 try
                                 {
+                                    // A bad archive throws here and fails like a bad import.
+                                    Utility.UnZipExportedFile(ofd.FileName);
                                     AedRecord newAED = backingStore.ImportAED(importFile);
                                     // The unpacked XML sits next to the archive and is deleted
                                     // once ImportAED has read it, so only the .gz file is left

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -113,6 +115,54 @@ namespace AEDManager.Tests
                 form.Dispose();
                 if (saved != null) File.WriteAllBytes(path, saved); else File.Delete(path);
             }
+        }
+
+        /// <summary>
+        /// Program.Main with no password file: the first password is set before the splash shows,
+        /// and the next start does not ask again.
+        /// </summary>
+        [Fact]
+        public void StartAsksForTheFirstPasswordBeforeTheSplashOnlyOnce()
+        {
+            string path = Path.Combine(Globals.AppDataDirectory.FullName, "AEDManager.BIN");
+            string lang = AppConfig.Preferences.Lang;
+            AppConfig.Preferences.Lang = "en-US";
+            File.Delete(path);
+            MethodInfo main = typeof(frmMain).Assembly.GetType("AEDManager.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    if (f is SetPassword)
+                    {
+                        seen.Add("password");
+                        Find<TextBox>(f, "textBoxNew").Text = Find<TextBox>(f, "textBoxConfirm").Text = "first1";
+                        Find<Button>(f, "buttonOK").PerformClick();
+                    }
+                    else if (f is SplashForm)
+                    {
+                        seen.Add("splash");
+                        Application.ExitThread(); // ends this start's message loop only
+                    }
+            };
+            timer.Start();
+            try
+            {
+                main.Invoke(null, null);
+                main.Invoke(null, null);
+            }
+            finally
+            {
+                timer.Dispose();
+                AppConfig.Preferences.Lang = lang;
+                // The closed main forms stop listening to the shared store.
+                typeof(AEDStore).GetField("AEDStateChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(AEDStore.Instance, null);
+            }
+            Assert.Equal(new[] { "password", "splash", "splash" }, seen);
+            using (var reader = new BinaryReader(new FileStream(path, FileMode.Open)))
+                Assert.Equal(Utility.Encrypt_Password("first1"), reader.ReadString());
+            File.Delete(path);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using AEDManager;
 using Xunit;
 
@@ -41,6 +42,56 @@ namespace AEDManager.Tests
             Utility.UnZipExportedFile(gz);
             AEDStore.Instance.ImportAED(new FileInfo(Utility.RemoveExtenstionNoCase(gz, ".gz")));
             AssertSample(AEDStore.Instance.AllAEDs.Single(r => r.Serial == "G5T000123").LoadAllAedData());
+        }
+
+        /// <summary>
+        /// A .zip that is no zip, imported on the status box's worker thread as the main window
+        /// does, shows "Unable to import" on the UI thread and returns; a .gz that is no gzip
+        /// throws (the caller logs M1072) and leaves no file beside it.
+        /// </summary>
+        [Fact]
+        public void BadArchivesFailWithoutHangingOrLeavingFiles()
+        {
+            string tmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(tmp);
+            string emptyZip = Path.Combine(tmp, "empty.zip"), textZip = Path.Combine(tmp, "text.zip"), textGz = Path.Combine(tmp, "text.gz");
+            File.WriteAllText(emptyZip, "");
+            File.WriteAllText(textZip, "not a zip");
+            File.WriteAllText(textGz, "not a gzip");
+
+            var owner = new Form();
+            owner.Show();
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name.Contains("MessageBox") && !f.InvokeRequired)
+                    {
+                        shown.Add(f.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? f.Text);
+                        f.Close();
+                    }
+            };
+            timer.Start();
+            try
+            {
+                foreach (string zip in new[] { emptyZip, textZip })
+                {
+                    bool imported = true;
+                    BackgroundTaskStatusBox.WaitFor(owner, () => imported = AEDStore.Instance.ImportZipppedAEDRaw(zip, new List<AedRecord>()));
+                    Assert.False(imported);
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                owner.Close();
+            }
+            Assert.Equal(2, shown.Count);
+
+            Assert.ThrowsAny<Exception>(() => Utility.UnZipExportedFile(textGz));
+            Assert.False(File.Exists(Path.Combine(tmp, "text")));
+            Directory.Delete(tmp, true);
         }
 
         private static void AssertSample(AED aed)
