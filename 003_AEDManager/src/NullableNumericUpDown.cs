@@ -11,8 +11,9 @@ namespace AEDManager
         }
 
         /// <summary>
-        /// An empty string means no value; any other text is reported from Value in en-US format,
-        /// so "1.5" never becomes "1,5".
+        /// An empty string means no value; any other text is reported as the number typed (Value
+        /// when it is no number) in en-US format, so "1.5" never becomes "1,5". Under Mono, reading
+        /// Value while a number is being typed rewrites the text and drops the keys typed next.
         /// </summary>
         public string StringValue
         {
@@ -24,7 +25,8 @@ namespace AEDManager
                 }
                 else
                 {
-                    return Value.ToString(Globals.EnglishUSCulture.NumberFormat);
+                    decimal typed;
+                    return (Decimal.TryParse(this.Text, out typed) ? typed : Value).ToString(Globals.EnglishUSCulture.NumberFormat);
                 }
             }
             set

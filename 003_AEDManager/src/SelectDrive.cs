@@ -5,8 +5,9 @@ using System.Windows.Forms;
 namespace AEDManager
 {
     /// <summary>
-    /// Lets the user pick the removable drive to prepare for a configuration upgrade. The AED
-    /// itself (volume label CSCHAMMER) is not offered.
+    /// Lets the user pick the removable drive to prepare for a configuration upgrade; fixed drives
+    /// are listed too, as Mono on Linux reports a stick as Fixed. The AED itself (volume label
+    /// CSCHAMMER) is not offered.
     /// </summary>
     public partial class SelectDrive : Form
     {
@@ -22,7 +23,7 @@ namespace AEDManager
             {
                 try
                 {
-                    if (drive.IsReady && drive.DriveType == DriveType.Removable && drive.VolumeLabel != "CSCHAMMER")
+                    if (drive.IsReady && (drive.DriveType == DriveType.Removable || drive.DriveType == DriveType.Fixed) && drive.VolumeLabel != "CSCHAMMER")
                         listBoxDrives.Items.Add(drive);
                 }
                 catch (Exception ex)

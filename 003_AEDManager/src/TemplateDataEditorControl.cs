@@ -257,7 +257,8 @@ namespace AEDManager
 
         /// <summary>
         /// Numeric and combo controls may not raise TextChanged on every key, so key presses also
-        /// push the value into ExtendedData.
+        /// push the value into ExtendedData (a key press comes before its change, so the values
+        /// are also pushed on SelectedIndexChanged and ValueChanged).
         /// </summary>
         private void ExtendedKeyPressed(object sender, KeyEventArgs e)
         {
@@ -368,6 +369,7 @@ namespace AEDManager
                     {
                         n.TextChanged += ExtendedDataValueChanged;
                         n.KeyDown += ExtendedKeyPressed;
+                        ((ComboBox)n).SelectedIndexChanged += ExtendedDataValueChanged;
                     }
                     else if (n is NullableDateTimePicker) // Date / TimeSpan
                     {
@@ -377,6 +379,7 @@ namespace AEDManager
                     {
                         n.TextChanged += ExtendedDataValueChanged;
                         n.KeyDown += ExtendedKeyPressed;
+                        ((NullableNumericUpDown)n).ValueChanged += ExtendedDataValueChanged;
                     }
                 }
 

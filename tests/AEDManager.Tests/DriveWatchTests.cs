@@ -2,7 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AEDManager.Tests
@@ -50,6 +53,46 @@ namespace AEDManager.Tests
             {
                 store.StopWatchingDrives();
                 Sh("umount " + stick + " 2>/dev/null; rm -rf " + dir);
+            }
+        }
+
+        /// <summary>
+        /// Prepare Flash For Configuration Upgrade: the mounted stick is offered by SelectDrive, and
+        /// the configuration editor writes CONFIG1.ADX and a manifest holding its SHA-1 onto it.
+        /// </summary>
+        [Fact]
+        public void PreparedFlashStickGetsConfigAndManifest()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "prepflash-" + Guid.NewGuid().ToString("N"));
+            string stick = Path.Combine(dir, "stick"), image = Path.Combine(dir, "stick.img");
+            Directory.CreateDirectory(stick);
+            Sh("mkfs.ext2 -q " + image + " 8M && mount -o loop " + image + " " + stick);
+            try
+            {
+                DriveInfo drive;
+                using (var select = new SelectDrive())
+                    drive = ((ListBox)select.Controls.Find("listBoxDrives", true)[0]).Items.Cast<DriveInfo>()
+                        .Single(d => d.RootDirectory.FullName.TrimEnd('/') == stick);
+
+                // As frmMain.btnPrepareFlash_Config_Click sets up the editor.
+                var config = new ConfigControl();
+                config.AEDConfigData = DataConverter.ToAEDConfig(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "CONFIG.ADX"));
+                config.UpdateState();
+                config.EnablePrepareFlash = true;
+                config.PrepFlashDriveInfo = drive;
+                using (var form = new Form())
+                {
+                    form.Controls.Add(config);
+                    form.Show();
+                    ((Button)config.Controls.Find("btnPrepareFlash", true)[0]).PerformClick();
+                }
+
+                string sha1 = BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(File.ReadAllText(Path.Combine(stick, "CONFIG1.ADX"))))).Replace("-", "");
+                Assert.Contains("Sha1=" + sha1, File.ReadAllText(Path.Combine(stick, "MANIFEST.ADX")), StringComparison.OrdinalIgnoreCase);
+            }
+            finally
+            {
+                Sh("umount " + stick + "; rm -rf " + dir);
             }
         }
     }

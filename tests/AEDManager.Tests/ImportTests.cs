@@ -19,16 +19,7 @@ namespace AEDManager.Tests
         {
             string tmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(tmp);
-            string zip = Path.Combine(tmp, "stick.zip");
-            using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())
-            {
-                z.AddDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick"));
-                z.Save(zip);
-            }
-
-            List<AedRecord> list = new List<AedRecord>();
-            Assert.True(AEDStore.Instance.ImportZipppedAEDRaw(zip, list));
-            AedRecord rec = Assert.Single(list);
+            AedRecord rec = ImportSampleStick(tmp);
             AssertSample(rec.LoadAllAedData());
 
             FileInfo xml = new FileInfo(Path.Combine(tmp, rec.Serial + ".xml"));
@@ -92,6 +83,56 @@ namespace AEDManager.Tests
             Assert.ThrowsAny<Exception>(() => Utility.UnZipExportedFile(textGz));
             Assert.False(File.Exists(Path.Combine(tmp, "text")));
             Directory.Delete(tmp, true);
+        }
+
+        /// <summary>
+        /// Rescue Center > Incident of an imported rescue: a typed name, a number and three
+        /// picked options are all saved to the rescue file and read back.
+        /// </summary>
+        [Fact]
+        public void IncidentEditorSavesTypedAndPickedValues()
+        {
+            AedRecord rec = ImportSampleStick(Path.GetTempPath());
+
+            var editor = new TemplateDataEditorControl();
+            var form = new Form();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Rescue = rec.LoadAllAedData().Rescues.Single();
+            Func<string, Control> field = key => All(editor)
+                .First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == key);
+            field("PatientName").Text = "Jane Test";
+            ((NumericUpDown)field("PatientAge")).Value = 54;
+            ((ComboBox)field("PatientGender")).SelectedItem = "Female";
+            ((ComboBox)field("IncidentLocation")).SelectedItem = "Public Place";
+            ((ComboBox)field("BystanderCPR")).SelectedItem = "Yes";
+            Assert.True(editor.Save());
+            form.Close();
+
+            ExtendedData saved = rec.LoadAllAedData().Rescues.Single().Data.ExtendedData;
+            Assert.Equal(new[] { "Jane Test", "54", "Female", "Public Place", "Yes" },
+                new[] { "PatientName", "PatientAge", "PatientGender", "IncidentLocation", "BystanderCPR" }.Select(k => saved.Get(k).Value));
+        }
+
+        /// <summary>
+        /// File > Import of the sample stick as a zip made in dir; returns the imported record.
+        /// </summary>
+        static AedRecord ImportSampleStick(string dir)
+        {
+            string zip = Path.Combine(dir, Guid.NewGuid() + ".zip");
+            using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())
+            {
+                z.AddDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick"));
+                z.Save(zip);
+            }
+            List<AedRecord> list = new List<AedRecord>();
+            Assert.True(AEDStore.Instance.ImportZipppedAEDRaw(zip, list));
+            return Assert.Single(list);
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
 
         private static void AssertSample(AED aed)
