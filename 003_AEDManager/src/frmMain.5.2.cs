@@ -101,7 +101,10 @@ namespace AEDManager
             langFolder = langFolder.Remove(0, 5).TrimStart('\\'); // remove the file:\\ prefix
 
             if( Getfile( langFolder ) != null)     {
-                Process.Start( Getfile(langFolder).FullName);
+                // Mono hands no document to the desktop's opener, so on Linux xdg-open is started
+                // with it.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) { Process.Start("xdg-open", "\"" + Getfile(langFolder).FullName + "\""); }
+                else { Process.Start( Getfile(langFolder).FullName); }
             }       
         }
 

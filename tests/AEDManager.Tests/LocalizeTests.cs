@@ -1,4 +1,8 @@
+using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -59,6 +63,42 @@ namespace AEDManager.Tests
         {
             Assert.Equal("", Localize.GetSupportedLang("Not-Set"));
             Assert.Equal("en-US", Localize.GetSupportedLang("en-GB"));
+        }
+
+        /// <summary>
+        /// Help > View Help hands the language's help file beside the exe to the desktop's opener
+        /// (here a stand-in xdg-open on PATH that records what it is given).
+        /// </summary>
+        [Fact]
+        public void ViewHelpOpensTheLanguagesHelpFile()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "opener-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            string opened = Path.Combine(bin, "opened");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH"), lang = AppConfig.Preferences.Lang;
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            AppConfig.Preferences.Lang = "Not-Set";
+            try
+            {
+                using (var form = new frmMain())
+                {
+                    AppConfig.Preferences.Lang = "en-US";
+                    typeof(frmMain).GetMethod("viiewHelpToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+                for (int i = 0; i < 50 && !File.Exists(opened); i++) Thread.Sleep(100);
+                string file = File.ReadAllText(opened).Trim();
+                Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "en-US"), Path.GetDirectoryName(file));
+                Assert.Contains("View Help", File.ReadAllText(file));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                AppConfig.Preferences.Lang = lang;
+                Directory.Delete(bin, true);
+            }
         }
     }
 }
