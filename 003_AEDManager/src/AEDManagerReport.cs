@@ -1327,18 +1327,18 @@ namespace AEDManager
          while (pageOK)
          {
             Obretec.PDFOne.PDFPage page = getDefaultPage(hdr_text, ftr_text);
-            // The printable size is in hundredths of a centimetre less the margins divided by
-            // 0.73. For example, a page width of W cm gives W*100 - (10+10)/0.73 ≈ W*100 - 27.4.
+            // The printable size is in hundredths of an inch less the margins divided by
+            // 0.73. For example, a page width of W inches gives W*100 - (10+10)/0.73 ≈ W*100 - 27.4.
             // Width and height are each passed twice, in the same order.
             pd.PrintSinglePage(new GraphicsWrapper(page), 0, 14,
                //printable width
-               (int)(page.GetWidth(PDFMeasurementUnit.PDF_CENTIMETER) * 100 - (leftMargin + rightMargin) / 0.73f),
+               (int)(page.GetWidth(PDFMeasurementUnit.Inch) * 100 - (leftMargin + rightMargin) / 0.73f),
                //printable Height - bottom marigin - HeaderHeight/0.73f
-               (int)(page.GetHeight(PDFMeasurementUnit.PDF_CENTIMETER) * 100 - (topMargin + bottomMargin + footerHeight + headerHeight) / 0.73f),
+               (int)(page.GetHeight(PDFMeasurementUnit.Inch) * 100 - (topMargin + bottomMargin + footerHeight + headerHeight) / 0.73f),
                //printable width
-               (int)(page.GetWidth(PDFMeasurementUnit.PDF_CENTIMETER) * 100 - (leftMargin + rightMargin) / 0.73f),
+               (int)(page.GetWidth(PDFMeasurementUnit.Inch) * 100 - (leftMargin + rightMargin) / 0.73f),
                //printable Height - bottom marigin - HeaderHeight/0.73f
-               (int)(page.GetHeight(PDFMeasurementUnit.PDF_CENTIMETER) * 100 - (topMargin + bottomMargin + footerHeight + headerHeight) / 0.73f),
+               (int)(page.GetHeight(PDFMeasurementUnit.Inch) * 100 - (topMargin + bottomMargin + footerHeight + headerHeight) / 0.73f),
                true, pg_font);
 
             pageList.Add(page);

@@ -31,6 +31,8 @@ namespace Obretec.PDFOne.PDFPrinter
                 pd.DocumentName = doc.DocInfo.Title;
                 pd.PrintPage += (s, e) =>
                 {
+                    e.Graphics.ResetTransform();
+                    e.Graphics.ResetClip();
                     e.Graphics.PageUnit = GraphicsUnit.Point;
                     e.Graphics.TranslateTransform(e.PageSettings.Margins.Left * 0.72f, e.PageSettings.Margins.Top * 0.72f);
                     doc.Pages[i].Render(new GdiPainter(e.Graphics));

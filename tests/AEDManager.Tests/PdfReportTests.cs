@@ -10,8 +10,9 @@ namespace AEDManager.Tests
 {
     /// <summary>
     /// The AED report (menu Generate Report: AED summary of every rescue), built by AEDManagerReport
-    /// from an AED whose SUMMARY.ADX is made here, saved as PDF and printed. Printing needs the CUPS
-    /// queue "PDF" from stubs/Obretec.PDFOne/cups-setup.sh; cups-pdf writes the job to ~/PDF.
+    /// from an AED whose SUMMARY.ADX is made here, and the rescue report with its waveform, saved as
+    /// PDF and printed. Printing needs the CUPS queue "PDF" from stubs/Obretec.PDFOne/cups-setup.sh;
+    /// cups-pdf writes the job to ~/PDF.
     /// </summary>
     public class PdfReportTests
     {
@@ -31,6 +32,26 @@ namespace AEDManager.Tests
 
             // As GenerateReportDialog.SaveOrPrint fills them for the AED report of all rescues.
             ReportArgs args = new ReportArgs { IncludeAEDReport = true, AED = aed, IncludeAEDSummary = true, IncludeAllRescues = true, HeaderText = "AED Report" };
+            AEDManagerReport report = new AEDManagerReport(args.HeaderText);
+            report.CreateReport(args);
+            return report;
+        }
+
+        /// <summary>
+        /// The sample stick's rescue, its ECG made 60 s long, as a rescue report with the
+        /// waveform (the defaults of Save Rescue Report: 25 mm/s, 10 mm/mV, 2 mm/g, puck).
+        /// </summary>
+        static AEDManagerReport CreateRescueReport()
+        {
+            string stick = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick", "CSCG5_G5T000123", "utc1718000000");
+            AED aed = AED.CreateNew(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pdfrpt_" + Guid.NewGuid().ToString("N"))));
+            aed.LoadSummaryData(new FileInfo(Path.Combine(stick, "SUMMARY.ADX")));
+            aed.LoadConfig(Path.Combine(stick, "Config.ADX"));
+            aed.LoadRescues(Path.Combine(stick, "Rescues.ADX"), Path.Combine(stick, "RESFRMT.ADX"), null);
+            AEDRescue rescue = aed.Rescues.Single();
+            rescue.Data.ECGData.Data2 = Enumerable.Range(0, 60 * rescue.Data.ECGData.SamplesPerSecond).Select(i => (short)(2048 + 300 * Math.Sin(i / 20.0))).ToArray();
+
+            ReportArgs args = new ReportArgs { Rescue = rescue, IncludeRescueReport = true, IncludeWaveform = true, MmPerSec = 25, MmPerMV = 10, MmPerG = 2, IncludePuck = true, HeaderText = "Rescue Report" };
             AEDManagerReport report = new AEDManagerReport(args.HeaderText);
             report.CreateReport(args);
             return report;
@@ -61,25 +82,59 @@ namespace AEDManager.Tests
             Assert.Contains("3.2.1", text);
         }
 
+        /// <summary>The text of the job that cups-pdf wrote to ~/PDF since start and that contains marker.</summary>
+        static string PrintedText(DateTime start, string marker)
+        {
+            string outDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            string text = "";
+            for (int i = 0; i < 60 && !text.Contains(marker); i++)
+            {
+                Thread.Sleep(500);
+                if (!Directory.Exists(outDir)) continue;
+                text = new DirectoryInfo(outDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).Select(f => PdfToText(f.FullName)).FirstOrDefault(t => t.Contains(marker)) ?? "";
+            }
+            return text;
+        }
+
         [Fact]
         public void AedReportIsPrintedToTheCupsPdfPrinter()
         {
-            string outDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
             AEDManagerReport report = CreateAedReport();
             report.PrintDoc(new PrinterSettings { PrinterName = "PDF" });
             report.Document.Close();
 
-            string text = "";
-            for (int i = 0; i < 60 && !text.Contains(Serial); i++)
-            {
-                Thread.Sleep(500);
-                if (!Directory.Exists(outDir)) continue;
-                string printed = new DirectoryInfo(outDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).Select(f => f.FullName).FirstOrDefault();
-                if (printed != null) text = PdfToText(printed);
-            }
+            string text = PrintedText(start, Serial);
             Assert.Contains(Serial, text);
             Assert.Contains("M-77", text);
+        }
+
+        [Fact]
+        public void RescueReportOf60sShowsEverySecondOnItsWaveformPages()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "RescueReport_" + Guid.NewGuid().ToString("N") + ".pdf");
+            AEDManagerReport report = CreateRescueReport();
+            report.Document.Save(file);
+            report.Document.Close();
+
+            string text = PdfToText(file);
+            Assert.Equal(3, text.Count(c => c == '\f'));
+            string[] lines = text.Split('\n');
+            Assert.All(Enumerable.Range(0, 60), s => Assert.Contains(string.Format("00:{0:00}", s), lines));
+        }
+
+        [Fact]
+        public void RescueReportIsPrintedWithHeaderAndFooterOnEveryPage()
+        {
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            AEDManagerReport report = CreateRescueReport();
+            report.PrintDoc(new PrinterSettings { PrinterName = "PDF" });
+            report.Document.Close();
+
+            string[] pages = PrintedText(start, "Rescue Waveform").Split('\f').Where(p => p.Trim().Length > 0).ToArray();
+            Assert.Equal(3, pages.Length);
+            Assert.All(pages, p => Assert.Contains("Rescue Report - Waveform", p));
+            Assert.All(pages, p => Assert.Contains("Not for diagnostic use", p));
         }
     }
 }
