@@ -141,11 +141,36 @@ namespace AEDManager
             else throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Mono's GDI+ measures and places text in its surface's own units whatever the page unit:
+        /// pixels on a screen or bitmap, points on a print page (the one surface where it reports
+        /// no visible clip). So text calls run with the page unit set to those units, given the
+        /// units per millimetre (DPI / 25.4 px, or 72 / 25.4 pt), and the page unit is put back
+        /// afterwards. A runtime that honours the page unit for text gives the same result. The
+        /// page scale is left alone: each runtime applies it (or not) alike to text and lines.
+        /// </summary>
+        void InTextUnits(Action<SizeF> call)
+        {
+            GraphicsUnit unit = _g.PageUnit;
+            bool points = _g.IsVisibleClipEmpty;
+            _g.PageUnit = points ? GraphicsUnit.Point : GraphicsUnit.Pixel;
+            try
+            {
+                call(points ? new SizeF(72 / 25.4f, 72 / 25.4f) : new SizeF(_g.DpiX / 25.4f, _g.DpiY / 25.4f));
+            }
+            finally
+            {
+                _g.PageUnit = unit;
+            }
+        }
+
         public SizeF MeasureString(string text, Font font)
         {
             if (_g != null)
             {
-                return _g.MeasureString(text, font);
+                SizeF size = SizeF.Empty;
+                InTextUnits(perMm => { size = _g.MeasureString(text, font); size = new SizeF(size.Width / perMm.Width, size.Height / perMm.Height); });
+                return size;
             }
             else if (_p != null)
             {
@@ -163,7 +188,7 @@ namespace AEDManager
             if (_g != null)
             {
                 // Both branches ignore the font argument and draw with the wrapper's own font.
-                _g.DrawString(s, _font, brush, x, y);
+                InTextUnits(perMm => _g.DrawString(s, _font, brush, x * perMm.Width, y * perMm.Height));
             }
             else if (_p != null)
             {
