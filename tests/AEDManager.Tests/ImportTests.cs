@@ -99,7 +99,7 @@ namespace AEDManager.Tests
             form.Controls.Add(editor);
             form.Show();
             editor.Rescue = rec.LoadAllAedData().Rescues.Single();
-            Func<string, Control> field = key => All(editor)
+            Func<string, Control> field = key => WizardTests.All(editor)
                 .First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == key);
             field("PatientName").Text = "Jane Test";
             ((NumericUpDown)field("PatientAge")).Value = 54;
@@ -128,11 +128,6 @@ namespace AEDManager.Tests
             List<AedRecord> list = new List<AedRecord>();
             Assert.True(AEDStore.Instance.ImportZipppedAEDRaw(zip, list));
             return Assert.Single(list);
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
 
         private static void AssertSample(AED aed)

@@ -10,7 +10,7 @@ namespace AEDManager.Tests
 {
     public class WizardTests
     {
-        static IEnumerable<Control> All(Control c)
+        internal static IEnumerable<Control> All(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
