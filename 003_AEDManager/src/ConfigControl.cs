@@ -1829,20 +1829,18 @@ namespace AEDManager
                     // The manifest template is read from a path relative to the working directory.
                     string data = iniparser1.getModifiedContent("Resources\\MANIFEST.INI", HashTablepair);
 
-                    // The path is built by plain concatenation, which relies on
-                    // RootDirectory.FullName ending in a separator, as drive roots do.
-                    StreamWriter web1 = new StreamWriter(PrepareFlashdriveInfo.RootDirectory.FullName +
-                        "Manifest.INI");
+                    StreamWriter web1 = new StreamWriter(Path.Combine(PrepareFlashdriveInfo.RootDirectory.FullName,
+                        "Manifest.INI"));
                     web1.Write(data);
                     web1.Close();
 
-                    StreamReader reader2 = new StreamReader(PrepareFlashdriveInfo.RootDirectory.FullName +
-                        "Manifest.INI");
+                    StreamReader reader2 = new StreamReader(Path.Combine(PrepareFlashdriveInfo.RootDirectory.FullName,
+                        "Manifest.INI"));
                     string text1 = Globals.Sha1key + reader2.ReadToEnd();
                     reader2.Close();
                     // The temporary Manifest.INI exists only so that its text can be hashed; it is
                     // deleted once read.
-                    File.Delete(PrepareFlashdriveInfo.RootDirectory.FullName + "Manifest.INI");
+                    File.Delete(Path.Combine(PrepareFlashdriveInfo.RootDirectory.FullName, "Manifest.INI"));
 
                     string manifesthash =
                             cs.GenerateHash1(Encoding.ASCII.GetBytes(text1));

@@ -58,15 +58,17 @@ namespace AEDManager.Tests
 
         /// <summary>
         /// Prepare Flash For Configuration Upgrade: the mounted stick is offered by SelectDrive, and
-        /// the configuration editor writes CONFIG1.ADX and a manifest holding its SHA-1 onto it.
+        /// the configuration editor writes CONFIG1.ADX and a manifest holding its SHA-1 onto it. The
+        /// folder holding the mount point is read-only, as desktop automount folders are to a user.
         /// </summary>
         [Fact]
         public void PreparedFlashStickGetsConfigAndManifest()
         {
             string dir = Path.Combine(Path.GetTempPath(), "prepflash-" + Guid.NewGuid().ToString("N"));
-            string stick = Path.Combine(dir, "stick"), image = Path.Combine(dir, "stick.img");
-            Directory.CreateDirectory(stick);
-            Sh("mkfs.ext2 -q " + image + " 8M && mount -o loop " + image + " " + stick);
+            string media = Path.Combine(dir, "media"), stick = Path.Combine(media, "stick"), image = Path.Combine(dir, "stick.img");
+            Directory.CreateDirectory(media);
+            Sh("mkfs.ext2 -q " + image + " 8M && mount -t tmpfs tmpfs " + media + " && mkdir " + stick +
+                " && mount -o remount,ro " + media + " && mount -o loop " + image + " " + stick);
             try
             {
                 DriveInfo drive;
@@ -92,7 +94,7 @@ namespace AEDManager.Tests
             }
             finally
             {
-                Sh("umount " + stick + "; rm -rf " + dir);
+                Sh("umount " + stick + "; umount " + media + "; rm -rf " + dir);
             }
         }
     }
