@@ -11,9 +11,27 @@ namespace AEDManager
         }
 
         /// <summary>
-        /// An empty string means no value; any other text is reported as the number typed (Value
-        /// when it is no number) in en-US format, so "1.5" never becomes "1,5". Under Mono, reading
-        /// Value while a number is being typed rewrites the text and drops the keys typed next.
+        /// Under Mono a click exactly at the right edge of a one-character text leaves the caret one
+        /// past the end, and the next key that edits the text throws; the caret goes back to the end.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            foreach (Control control in this.Controls)
+            {
+                TextBox box = control as TextBox;
+                if (box != null && box.SelectionStart > box.TextLength)
+                {
+                    box.SelectionStart = box.TextLength;
+                }
+            }
+            base.OnKeyDown(e);
+        }
+
+        /// <summary>
+        /// An empty string means no value; any other text is reported as the number typed, kept
+        /// within Minimum and Maximum (Value when it is no number) in en-US format, so "1.5" never
+        /// becomes "1,5". Under Mono, reading Value while a number is being typed rewrites the text
+        /// and drops the keys typed next.
         /// </summary>
         public string StringValue
         {
@@ -26,7 +44,7 @@ namespace AEDManager
                 else
                 {
                     decimal typed;
-                    return (Decimal.TryParse(this.Text, out typed) ? typed : Value).ToString(Globals.EnglishUSCulture.NumberFormat);
+                    return (Decimal.TryParse(this.Text, out typed) ? Math.Min(Math.Max(typed, Minimum), Maximum) : Value).ToString(Globals.EnglishUSCulture.NumberFormat);
                 }
             }
             set

@@ -115,6 +115,68 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
+        /// Incident editor, in the main window's font, of a rescue saved with Age 5: a click anywhere
+        /// in the Age box, End and BackSpace empty it; 54 typed is saved as 54, 500 as the Maximum.
+        /// </summary>
+        [Fact]
+        public void IncidentAgeTakesClicksAndKeysAndStaysInRange()
+        {
+            AedRecord rec = ImportSampleStick(Path.GetTempPath());
+            var editor = new TemplateDataEditorControl();
+            var form = new Form { Font = new System.Drawing.Font("Arial", 10F) };
+            form.Controls.Add(editor);
+            form.Show();
+            Func<NumericUpDown> age = () => (NumericUpDown)WizardTests.All(editor)
+                .First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == "PatientAge");
+            Func<string> saved = () => rec.LoadAllAedData().Rescues.Single().Data.ExtendedData.Get("PatientAge").Value;
+            editor.Rescue = rec.LoadAllAedData().Rescues.Single();
+            age().Value = 5;
+            Assert.True(editor.Save());
+            editor.Rescue = rec.LoadAllAedData().Rescues.Single();
+            TextBox box = WizardTests.All(age()).OfType<TextBox>().Single();
+            box.Focus();
+            for (int x = 0; x < box.Width; x++)
+            {
+                // Every other click lower down, so that no two make a double click.
+                int point = ((x % 2) * 10 + 3 << 16) | x;
+                Send(box, 0x201, 1, point);
+                Send(box, 0x202, 0, point);
+                Type(box, Keys.End, Keys.Back);
+                Assert.Equal("", age().Text);
+                Type(box, (Keys)'5');
+            }
+            Type(box, (Keys)'4');
+            Assert.True(editor.Save());
+            Assert.Equal("54", saved());
+            Type(box, Keys.Back, Keys.Back, (Keys)'5', (Keys)'0', (Keys)'0');
+            Assert.True(editor.Save());
+            Assert.Equal(age().Maximum.ToString(), saved());
+            form.Close();
+        }
+
+        /// <summary>
+        /// Each key as the message loop hands it on: key down, its character, key up.
+        /// </summary>
+        static void Type(Control box, params Keys[] keys)
+        {
+            foreach (Keys key in keys)
+            {
+                bool digit = key >= (Keys)'0' && key <= (Keys)'9';
+                Send(box, 0x100, (int)key, 0);
+                if (digit || key == Keys.Back)
+                    Send(box, 0x102, digit ? (int)key : 8, 0);
+                Send(box, 0x101, (int)key, 0);
+            }
+        }
+
+        static void Send(Control c, int msg, int wParam, int lParam)
+        {
+            Message m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)lParam);
+            if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { m });
+        }
+
+        /// <summary>
         /// File > Import of the sample stick as a zip made in dir; returns the imported record.
         /// </summary>
         static AedRecord ImportSampleStick(string dir)
