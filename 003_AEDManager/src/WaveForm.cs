@@ -52,7 +52,7 @@ namespace AEDManager
         private Thread playThread;
 
         /// <summary>
-        /// Page scale applied to the grid and waveform Graphics. trackBarZoom holds it times 16.
+        /// ScaleTransform factor of the grid and waveform Graphics. trackBarZoom holds it times 16.
         /// </summary>
         private float viewScale;
 
@@ -974,9 +974,11 @@ namespace AEDManager
 
                 using (Graphics gr = Graphics.FromImage(this.gridBitmap))
                 {
-                    gr.PageScale = this.viewScale;
+                    gr.ScaleTransform(this.viewScale, this.viewScale);
 
-                    this.display.DrawGrid(new GraphicsWrapper(gr), 0, 0, gr.VisibleClipBounds.Width, gr.VisibleClipBounds.Height);
+                    // The bitmap's size in scaled millimetres, as VisibleClipBounds gives it on
+                    // .NET; Mono's VisibleClipBounds ignores the page unit.
+                    this.display.DrawGrid(new GraphicsWrapper(gr), 0, 0, this.gridBitmap.Width * 25.4f / gr.DpiX / this.viewScale, this.gridBitmap.Height * 25.4f / gr.DpiY / this.viewScale);
                 }
             }
             {
@@ -986,7 +988,7 @@ namespace AEDManager
                 {
                     using (Graphics gr = Graphics.FromImage(this.waveformBitmap))
                     {
-                        gr.PageScale = this.viewScale;
+                        gr.ScaleTransform(this.viewScale, this.viewScale);
 
                         // When not playing, the whole page is redrawn from the current offset.
                         if (!this._playing)

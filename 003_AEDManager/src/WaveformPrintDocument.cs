@@ -172,9 +172,8 @@ namespace AEDManager
 
             this._waveFormDsp.DrawWaveformsFromSecond(gdiPage, this.seconds);
             // Page numbers come from whole display windows; with 10 seconds per page, second 20 is
-            // page 3. The total always adds one, so 30 seconds shows 4 pages although only 3 are
-            // printed.
-            header += ", " + Localize.LocalMessage("localized_string_Page") + " " + ((this.seconds / this._waveFormDsp.NumSecondsDisplayed) + 1) + " / " + (((int)this._waveFormDsp.TotalSeconds / this._waveFormDsp.NumSecondsDisplayed)+1);
+            // page 3. The total is the number of pages AdvancePage lets print: 30 seconds make 3.
+            header += ", " + Localize.LocalMessage("localized_string_Page") + " " + ((this.seconds / this._waveFormDsp.NumSecondsDisplayed) + 1) + " / " + ((((int)this._waveFormDsp.TotalSeconds - 1) / this._waveFormDsp.NumSecondsDisplayed)+1);
             // Drawn with the font argument, which defaults to null, while the measurement used a
             // 10-point sans serif.
             gdiPage.DrawString(header, font, new SolidBrush(Color.Black), leftMarginTmp, topMarginTmp);

@@ -37,11 +37,8 @@ namespace AEDManager.Tests
             return report;
         }
 
-        /// <summary>
-        /// The sample stick's rescue, its ECG made 60 s long, as a rescue report with the
-        /// waveform (the defaults of Save Rescue Report: 25 mm/s, 10 mm/mV, 2 mm/g, puck).
-        /// </summary>
-        static AEDManagerReport CreateRescueReport()
+        /// <summary>The sample stick's rescue, its ECG made 60 s long.</summary>
+        internal static AEDRescue Rescue60s()
         {
             string stick = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick", "CSCG5_G5T000123", "utc1718000000");
             AED aed = AED.CreateNew(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pdfrpt_" + Guid.NewGuid().ToString("N"))));
@@ -50,8 +47,16 @@ namespace AEDManager.Tests
             aed.LoadRescues(Path.Combine(stick, "Rescues.ADX"), Path.Combine(stick, "RESFRMT.ADX"), null);
             AEDRescue rescue = aed.Rescues.Single();
             rescue.Data.ECGData.Data2 = Enumerable.Range(0, 60 * rescue.Data.ECGData.SamplesPerSecond).Select(i => (short)(2048 + 300 * Math.Sin(i / 20.0))).ToArray();
+            return rescue;
+        }
 
-            ReportArgs args = new ReportArgs { Rescue = rescue, IncludeRescueReport = true, IncludeWaveform = true, MmPerSec = 25, MmPerMV = 10, MmPerG = 2, IncludePuck = true, HeaderText = "Rescue Report" };
+        /// <summary>
+        /// That rescue as a rescue report with the waveform (the defaults of Save Rescue Report:
+        /// 25 mm/s, 10 mm/mV, 2 mm/g, puck).
+        /// </summary>
+        static AEDManagerReport CreateRescueReport()
+        {
+            ReportArgs args = new ReportArgs { Rescue = Rescue60s(), IncludeRescueReport = true, IncludeWaveform = true, MmPerSec = 25, MmPerMV = 10, MmPerG = 2, IncludePuck = true, HeaderText = "Rescue Report" };
             AEDManagerReport report = new AEDManagerReport(args.HeaderText);
             report.CreateReport(args);
             return report;
@@ -121,6 +126,7 @@ namespace AEDManager.Tests
             Assert.Equal(3, text.Count(c => c == '\f'));
             string[] lines = text.Split('\n');
             Assert.All(Enumerable.Range(0, 60), s => Assert.Contains(string.Format("00:{0:00}", s), lines));
+            Assert.All(Enumerable.Range(1, 3), n => Assert.Contains("Page " + n + " / 3", text));
         }
 
         [Fact]
