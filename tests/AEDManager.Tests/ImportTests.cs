@@ -99,13 +99,11 @@ namespace AEDManager.Tests
             form.Controls.Add(editor);
             form.Show();
             editor.Rescue = rec.LoadAllAedData().Rescues.Single();
-            Func<string, Control> field = key => WizardTests.All(editor)
-                .First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == key);
-            field("PatientName").Text = "Jane Test";
-            ((NumericUpDown)field("PatientAge")).Value = 54;
-            ((ComboBox)field("PatientGender")).SelectedItem = "Female";
-            ((ComboBox)field("IncidentLocation")).SelectedItem = "Public Place";
-            ((ComboBox)field("BystanderCPR")).SelectedItem = "Yes";
+            Field(editor, "PatientName").Text = "Jane Test";
+            ((NumericUpDown)Field(editor, "PatientAge")).Value = 54;
+            ((ComboBox)Field(editor, "PatientGender")).SelectedItem = "Female";
+            ((ComboBox)Field(editor, "IncidentLocation")).SelectedItem = "Public Place";
+            ((ComboBox)Field(editor, "BystanderCPR")).SelectedItem = "Yes";
             Assert.True(editor.Save());
             form.Close();
 
@@ -126,8 +124,7 @@ namespace AEDManager.Tests
             var form = new Form { Font = new System.Drawing.Font("Arial", 10F) };
             form.Controls.Add(editor);
             form.Show();
-            Func<NumericUpDown> age = () => (NumericUpDown)WizardTests.All(editor)
-                .First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == "PatientAge");
+            Func<NumericUpDown> age = () => (NumericUpDown)Field(editor, "PatientAge");
             Func<string> saved = () => rec.LoadAllAedData().Rescues.Single().Data.ExtendedData.Get("PatientAge").Value;
             editor.Rescue = rec.LoadAllAedData().Rescues.Single();
             age().Value = 5;
@@ -152,6 +149,14 @@ namespace AEDManager.Tests
             Assert.True(editor.Save());
             Assert.Equal(age().Maximum.ToString(), saved());
             form.Close();
+        }
+
+        /// <summary>
+        /// The editor's control for the template field with that key.
+        /// </summary>
+        static Control Field(Control editor, string key)
+        {
+            return WizardTests.All(editor).First(c => c.Tag is TemplateControlExtension && ((TemplateControlExtension)c.Tag).FieldDefinition.Key == key);
         }
 
         /// <summary>
