@@ -358,7 +358,14 @@ namespace AEDManager
                     {
                         this.moveWaveformOnEventSelectionChange = false;
                         lvItems.Selected = true;
-                        lvItems.EnsureVisible();
+
+                        // Mono's EnsureVisible throws on a list squeezed to its header, so it
+                        // scrolls only when the top row fits in the list.
+                        if (this.listViewRescueEvents.TopItem.Bounds.Bottom <= this.listViewRescueEvents.ClientSize.Height)
+                        {
+                            lvItems.EnsureVisible();
+                        }
+
                         this.moveWaveformOnEventSelectionChange = true;
                         break;
                     }

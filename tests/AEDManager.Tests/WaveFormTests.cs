@@ -34,5 +34,30 @@ namespace AEDManager.Tests
             }
             form.Close();
         }
+
+        /// <summary>
+        /// With the event list dragged up as far as it goes, no room for a row below its header,
+        /// stepping onto 00:02 still selects the event there, Shock Delivered (issue 29).
+        /// </summary>
+        [Fact]
+        public void SteppingOntoAnEventWithTheEventListSqueezedToItsHeaderSelectsIt()
+        {
+            WaveForm wf = new WaveForm { DisplayPuckData = true, Dock = DockStyle.Fill, SubGridsPerG = 2, SubGridsPerMv = 10, SubGridsPerSecond = 25 };
+            using (Form form = new Form { ClientSize = new System.Drawing.Size(800, 700) })
+            {
+                form.Controls.Add(wf);
+                form.Show();
+                wf.Data = PdfReportTests.Rescue60s().Data;
+                ListView list = WizardTests.All(wf).OfType<ListView>().Single();
+                SplitContainer split = WizardTests.All(wf).OfType<SplitContainer>().Single(c => c.Panel1.Contains(list));
+                split.SplitterDistance = split.Panel1MinSize;
+                wf.SecondOffset = 1;
+                wf.ForwardOneSecond();
+                Assert.Equal("Shock Delivered", list.SelectedItems[0].SubItems[1].Text);
+                wf.SecondOffset = 3;
+                wf.BackOneSecond();
+                Assert.Equal("Shock Delivered", list.SelectedItems[0].SubItems[1].Text);
+            }
+        }
     }
 }
