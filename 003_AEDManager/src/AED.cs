@@ -554,7 +554,7 @@ namespace AEDManager
             {
                 if (_connectedTo == null) return false;
 
-                return _connectedTo.VolumeLabel == "CSCHAMMER";
+                return Utility.VolumeLabel(_connectedTo) == "CSCHAMMER";
             }
         }
 
@@ -1678,7 +1678,7 @@ namespace AEDManager
                 WaitForStartup_FactoryRestart(TimeSpan.FromMinutes(1));
 
                 //Verify Configuration Save
-                if (this.Drive.DriveType == DriveType.Removable && Drive.VolumeLabel == "CSCHAMMER" && this.Drive.IsReady)
+                if (this.Drive.DriveType == DriveType.Removable && Utility.VolumeLabel(Drive) == "CSCHAMMER" && this.Drive.IsReady)
                 {
                     TextReader reader = new StreamReader(this.Drive.RootDirectory + "Config.ADX");
                     String con = (reader.ReadToEnd());
@@ -1865,7 +1865,7 @@ namespace AEDManager
                         // Reading VolumeLabel or IsReady on a drive that is not ready can throw,
                         // so each drive is wrapped and skipped on error. If several drives match,
                         // the last one found wins.
-                        if (drive.DriveType == DriveType.Removable && drive.VolumeLabel == "CSCHAMMER" && drive.IsReady)
+                        if (drive.DriveType == DriveType.Removable && Utility.VolumeLabel(drive) == "CSCHAMMER" && drive.IsReady)
                         {
                             this._connectedTo = drive;
                             SetConnected_factory();

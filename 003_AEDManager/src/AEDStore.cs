@@ -498,7 +498,7 @@ namespace AEDManager
                 && LoadingAEDs.ToList().Count < 1)
             {
                 // Is this the AED?
-                if (d.IsReady && d.VolumeLabel == AED_VOLUME_LABEL)
+                if (d.IsReady && Utility.VolumeLabel(d) == AED_VOLUME_LABEL)
                 {
                     // Load the data from the AED                    
                     if (!deviceMapping.ContainsKey(deviceID))

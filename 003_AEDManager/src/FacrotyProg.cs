@@ -280,7 +280,7 @@ namespace AEDManager
                         // The volume label check selects the unit's removable drive. The last
                         // ready match wins, and any drive that throws while being queried is
                         // skipped.
-                        if (drive.DriveType == DriveType.Removable && drive.VolumeLabel == "CSCHAMMER" && drive.IsReady)
+                        if (drive.DriveType == DriveType.Removable && Utility.VolumeLabel(drive) == "CSCHAMMER" && drive.IsReady)
                             aedToUpdate.Drive = drive;
                     }
                     catch { }

@@ -23,7 +23,7 @@ namespace AEDManager
             {
                 try
                 {
-                    if (drive.IsReady && (drive.DriveType == DriveType.Removable || drive.DriveType == DriveType.Fixed) && drive.VolumeLabel != "CSCHAMMER")
+                    if (drive.IsReady && (drive.DriveType == DriveType.Removable || drive.DriveType == DriveType.Fixed) && Utility.VolumeLabel(drive) != "CSCHAMMER")
                         listBoxDrives.Items.Add(drive);
                 }
                 catch (Exception ex)

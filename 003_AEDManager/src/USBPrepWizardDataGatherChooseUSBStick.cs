@@ -73,10 +73,10 @@ namespace AEDManager
                     if((drive.RootDirectory.Name != "A:\\"))			// Assume drives only exist if ready
                         if(drive.IsReady)
                             if (drive.DriveType == DriveType.Removable)
-                                 if (drive.VolumeLabel != "CSCHAMMER") // skip the service tool drive with this volume label
+                                 if (Utility.VolumeLabel(drive) != "CSCHAMMER") // skip the service tool drive with this volume label
                                  {
                                      item = listView.Items.Add(drive.RootDirectory.FullName + " (" + 
-                                                                         drive.VolumeLabel + ")");
+                                                                         Utility.VolumeLabel(drive) + ")");
                                      // The DriveInfo is kept in the Tag so that SelectedDrive can
                                      // return it.
                                      item.Tag = drive;

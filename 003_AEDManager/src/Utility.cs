@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using Ionic.Zlib;
 
 namespace AEDManager
@@ -41,6 +43,34 @@ namespace AEDManager
             for (uint m = (uint)mask; m != 0; m >>= 1)
                 digits += (int)(m & 1);
             return digits;
+        }
+
+        /// <summary>
+        /// The drive's volume label. Mono on Linux gives the mount point as DriveInfo.VolumeLabel, so
+        /// there it is the file system's label, as blkid reads it (not from its cache, which keeps a
+        /// reused loop device's old label) from the device that /proc/mounts lists at the drive's
+        /// root (the last mount there wins). Empty when none is found.
+        /// </summary>
+        public static string VolumeLabel(DriveInfo drive)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                return drive.VolumeLabel;
+            string device = null;
+            foreach (string line in File.ReadAllLines("/proc/mounts"))
+            {
+                string[] fields = line.Split(' ');
+                if (fields.Length > 1 && Regex.Replace(fields[1], @"\\([0-7]{3})", m => ((char)Convert.ToInt32(m.Groups[1].Value, 8)).ToString()) == drive.RootDirectory.FullName)
+                    device = fields[0];
+            }
+            if (device == null)
+                return "";
+            ProcessStartInfo blkid = new ProcessStartInfo("blkid", "-c /dev/null -s LABEL -o value \"" + device + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process p = Process.Start(blkid))
+            {
+                string label = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                return label;
+            }
         }
 
         public static bool ByteArrayEquals(byte[] a, byte[] b)
