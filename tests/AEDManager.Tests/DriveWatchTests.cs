@@ -24,7 +24,7 @@ namespace AEDManager.Tests
             Assert.Equal(0, p.ExitCode);
         }
 
-        static bool Within(int seconds, Func<bool> condition)
+        internal static bool Within(int seconds, Func<bool> condition)
         {
             for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(200))
                 if (condition()) return true;

@@ -50,6 +50,26 @@ namespace AEDManager.Tests
             File.WriteAllText(textZip, "not a zip");
             File.WriteAllText(textGz, "not a gzip");
 
+            var shown = new List<string>();
+            foreach (string zip in new[] { emptyZip, textZip })
+            {
+                bool imported = true;
+                shown.AddRange(WaitForClosingMessageBoxes(() => imported = AEDStore.Instance.ImportZipppedAEDRaw(zip, new List<AedRecord>())));
+                Assert.False(imported);
+            }
+            Assert.Equal(2, shown.Count);
+
+            Assert.ThrowsAny<Exception>(() => Utility.UnZipExportedFile(textGz));
+            Assert.False(File.Exists(Path.Combine(tmp, "text")));
+            Directory.Delete(tmp, true);
+        }
+
+        /// <summary>
+        /// Runs work on the status box's worker thread as the main window does, closing each
+        /// message box shown meanwhile; returns their texts.
+        /// </summary>
+        internal static List<string> WaitForClosingMessageBoxes(MethodInvoker work)
+        {
             var owner = new Form();
             owner.Show();
             var shown = new List<string>();
@@ -66,23 +86,14 @@ namespace AEDManager.Tests
             timer.Start();
             try
             {
-                foreach (string zip in new[] { emptyZip, textZip })
-                {
-                    bool imported = true;
-                    BackgroundTaskStatusBox.WaitFor(owner, () => imported = AEDStore.Instance.ImportZipppedAEDRaw(zip, new List<AedRecord>()));
-                    Assert.False(imported);
-                }
+                BackgroundTaskStatusBox.WaitFor(owner, work);
             }
             finally
             {
                 timer.Dispose();
                 owner.Close();
             }
-            Assert.Equal(2, shown.Count);
-
-            Assert.ThrowsAny<Exception>(() => Utility.UnZipExportedFile(textGz));
-            Assert.False(File.Exists(Path.Combine(tmp, "text")));
-            Directory.Delete(tmp, true);
+            return shown;
         }
 
         /// <summary>

@@ -1,0 +1,132 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace AEDManager.Tests
+{
+    /// <summary>
+    /// An AED plugged in: the AED stand-in (stubs/AED) mounts the sample AED's root files while
+    /// AEDStore watches the drives, and each job talks to it through AED and AEDConfiguration as
+    /// the main window does. Mounts a loop image, so it runs as root.
+    /// </summary>
+    public class ConnectedAEDTests : IDisposable
+    {
+        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        readonly AEDStore store = AEDStore.Instance;
+        readonly Process device;
+
+        /// <summary>
+        /// Each test meets the sample AED as a new one: what other tests left of it is deleted first.
+        /// </summary>
+        public ConnectedAEDTests()
+        {
+            foreach (AedRecord rec in store.AllAEDs.Where(r => r.Serial == "G5T000123"))
+            {
+                string folder = rec.AedFullPath;
+                store.ClearAEDfromDB(rec);
+                Directory.Delete(folder, true);
+            }
+            store.StartWatchingDrives();
+            device = Process.Start(new ProcessStartInfo("mono", Path.Combine(Bin, "AEDDevice.exe") + " " + Path.Combine(Bin, "Data", "stick", "CSCG5_G5T000123", "utc1718000000"))
+                { UseShellExecute = false, RedirectStandardInput = true });
+        }
+
+        public void Dispose()
+        {
+            Unplug();
+            store.StopWatchingDrives();
+        }
+
+        /// <summary>
+        /// Stops the stand-in and tells whether the AED left Connected.
+        /// </summary>
+        bool Unplug()
+        {
+            if (!device.HasExited)
+                device.StandardInput.WriteLine();
+            device.WaitForExit();
+            return DriveWatchTests.Within(15, () => !store.ConnectedAEDs.Any());
+        }
+
+        /// <summary>
+        /// The AED once it is shown under Connected, loaded from the device (after a restart, a new
+        /// AED object).
+        /// </summary>
+        AED Connected()
+        {
+            AedRecord rec = null;
+            Assert.True(DriveWatchTests.Within(60, () => (rec = store.ConnectedAEDs.FirstOrDefault(r => r.Aed != null && r.Aed.IsConnectedAndReady)) != null));
+            return rec.Aed;
+        }
+
+        static string OnDevice(AED aed, string file)
+        {
+            return Path.Combine(aed.Drive.RootDirectory.FullName, file);
+        }
+
+        [Fact]
+        public void PluggedInAEDIsLoadedAndUnpluggingDisconnectsIt()
+        {
+            AED aed = Connected();
+            Assert.True(aed.IsRealAED);
+            Assert.Equal("G5T000123", aed.Data.Serial);
+            Assert.Equal("Low", aed.Configuration.Data.Get("prompt_sound_level").Value);
+            Assert.NotEmpty(aed.Data.Errors);
+            Assert.NotEmpty(aed.EventLogData.EventDataList);
+            Assert.NotEmpty(aed.RescueList);
+
+            Assert.True(Unplug());
+            Assert.False(aed.IsConnected);
+        }
+
+        /// <summary>
+        /// Toolbar Save as administrator: the AED restarts with the new setting and the program
+        /// shows no M130x message.
+        /// </summary>
+        [Fact]
+        public void ChangedSettingIsAppliedByTheRestartedAED()
+        {
+            AED aed = Connected();
+            aed.Configuration.Data.Get("prompt_sound_level").Value = "Maximum";
+            Assert.Empty(ImportTests.WaitForClosingMessageBoxes(() => aed.Configuration.Save()));
+
+            aed = Connected();
+            Assert.Equal("Maximum", aed.Configuration.Data.Get("prompt_sound_level").Value);
+            Assert.Equal("Maximum", DataConverter.ToAEDConfig(OnDevice(aed, "CONFIG.ADX")).Get("prompt_sound_level").Value);
+        }
+
+        [Fact]
+        public void CtrlF8ClearsTheErrorsOnTheAED()
+        {
+            AED aed = Connected();
+            aed.ClearAllErrors();
+
+            aed = Connected();
+            Assert.Empty(new OutputXMLDocument(OnDevice(aed, "ERRORS.ADX")).ToErrors());
+            Assert.Empty(aed.Data.Errors);
+        }
+
+        /// <summary>
+        /// The sample AED's clock stands at its configuration's rtc_time (2024); Sync Date/Time sets
+        /// it to this machine's and the time zone to the chosen offset.
+        /// </summary>
+        [Fact]
+        public void SyncDateTimeSetsTheAEDsClockAndTimeZone()
+        {
+            AED aed = Connected();
+            Assert.InRange(aed.Configuration.Data.RTCTime.IntValue.Value, 1718000000, 1718000000 + 600);
+            aed.Configuration.Data.SyncTime = true;
+            Assert.Empty(ImportTests.WaitForClosingMessageBoxes(() => aed.Configuration.SaveDateTimetoAED(3600)));
+            aed.Configuration.Data.SyncTime = false;
+
+            aed = Connected();
+            long now = (long)(DateTime.UtcNow - Globals.EPOCH).TotalSeconds;
+            long rtc = long.Parse(Regex.Match(File.ReadAllText(OnDevice(aed, "DATA.TXT")), @"RtcTime: (\d+)").Groups[1].Value);
+            Assert.InRange(rtc, now - 60, now + 60);
+            Assert.Equal(OutputXMLDocument.Calclatetimezone("3600"), DataConverter.ToAEDConfig(OnDevice(aed, "CONFIG.ADX")).Get("p_utc_local_time_offset").Value);
+        }
+    }
+}
