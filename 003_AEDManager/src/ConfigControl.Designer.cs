@@ -689,7 +689,6 @@ namespace AEDManager
             // 
             // grpBoxAEDInfo
             // 
-            this.grpBoxAEDInfo.AutoSize = true;
             this.grpBoxAEDInfo.Controls.Add(this.labelLangPackVer);
             this.grpBoxAEDInfo.Controls.Add(this.labelAEDUserDef);
             this.grpBoxAEDInfo.Controls.Add(this.tableLayoutPanel3);

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -84,6 +86,30 @@ namespace AEDManager.Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The Summary page's configuration editor, set up as frmMain's configControlAED, keeps the
+        /// designer's three rows (about 867 px): under Mono the AED INFORMATION group box grew by a
+        /// line on every layout pass and pushed Volume Level, the time settings and Save Configuration
+        /// thousands of pixels down.
+        /// </summary>
+        [Fact]
+        public void ConfigEditorRowsStayAtTheirDesignedHeight()
+        {
+            var config = new ConfigControl { AutoScroll = true, AutoSize = true, Dock = DockStyle.Fill };
+            config.AEDConfigData = DataConverter.ToAEDConfig(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "CONFIG.ADX"));
+            config.UpdateState();
+            using (var form = new Form { ClientSize = new Size(908, 632) })
+            {
+                form.Controls.Add(config);
+                form.Show();
+                config.PerformLayout();
+                var main = Find<TableLayoutPanel>(config, "tableLayoutPanelMain");
+                Assert.InRange(main.Height, 850, 900);
+                foreach (string name in new[] { "cbPromptVolume", "btnSyncDateTime", "btnSaveConfig" })
+                    Assert.InRange(main.PointToClient(Find<Control>(config, name).PointToScreen(Point.Empty)).Y, 300, main.Height);
             }
         }
 
