@@ -981,9 +981,10 @@ namespace AEDManager
                     {
                         try
                         {
-                            // Assumes the active form is a frmMain. The cast throws otherwise, and
-                            // the catch below reports that as a failed save.
-                            frmMain activeForm = (frmMain)frmMain.ActiveForm;
+                            // Assumes this control sits on a frmMain. The cast throws otherwise, and
+                            // the catch below reports that as a failed save. (Mono may have no active
+                            // form once the question above is closed.)
+                            frmMain activeForm = (frmMain)this.FindForm();
                             BackgroundTaskStatusBox.WaitFor(activeForm,
                                 () =>
                                 {
@@ -1627,7 +1628,7 @@ namespace AEDManager
             {
                 if (_aed != null && _data != null)
                 {
-                    frmMain activeForm = (frmMain)frmMain.ActiveForm;
+                    frmMain activeForm = (frmMain)this.FindForm();
                     // SyncTime is set only while the background save runs. It is not cleared if
                     // the save throws.
                     _data.SyncTime = true;
