@@ -223,10 +223,10 @@ namespace AEDDevice
             XmlDocument config = (XmlDocument)deviceConfig?.Clone();
             if (applied)
             {
+                var targets = config.SelectNodes("//*[local-name()='Field']").Cast<XmlElement>().ToList();
                 foreach (XmlElement field in written.SelectNodes("//*[local-name()='Field']"))
                 {
-                    XmlElement target = config.SelectNodes("//*[local-name()='Field']").Cast<XmlElement>()
-                        .FirstOrDefault(f => f["Key"]?.InnerText == field["Key"]?.InnerText);
+                    XmlElement target = targets.FirstOrDefault(f => f["Key"]?.InnerText == field["Key"]?.InnerText);
                     if (target == null || target["Value"] == null || field["Value"] == null)
                         return Restore(false);
                     target["Value"].InnerText = field["Value"].InnerText;
