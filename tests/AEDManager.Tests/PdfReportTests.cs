@@ -72,15 +72,19 @@ namespace AEDManager.Tests
             }
         }
 
+        /// <summary>The text of the report saved as a PDF.</summary>
+        static string SavedText(AEDManagerReport report)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "Report_" + Guid.NewGuid().ToString("N") + ".pdf");
+            report.Document.Save(file);
+            report.Document.Close();
+            return PdfToText(file);
+        }
+
         [Fact]
         public void AedReportIsSavedAsPdfWithItsSummaryPage()
         {
-            string file = Path.Combine(Path.GetTempPath(), "AEDReport_" + Guid.NewGuid().ToString("N") + ".pdf");
-            AEDManagerReport report = CreateAedReport();
-            report.Document.Save(file);
-            report.Document.Close();
-
-            string text = PdfToText(file);
+            string text = SavedText(CreateAedReport());
             Assert.Equal(1, text.Count(c => c == '\f'));
             Assert.Contains(Serial, text);
             Assert.Contains("M-77", text);
@@ -117,12 +121,7 @@ namespace AEDManager.Tests
         [Fact]
         public void RescueReportOf60sShowsEverySecondOnItsWaveformPages()
         {
-            string file = Path.Combine(Path.GetTempPath(), "RescueReport_" + Guid.NewGuid().ToString("N") + ".pdf");
-            AEDManagerReport report = CreateRescueReport();
-            report.Document.Save(file);
-            report.Document.Close();
-
-            string text = PdfToText(file);
+            string text = SavedText(CreateRescueReport());
             Assert.Equal(3, text.Count(c => c == '\f'));
             string[] lines = text.Split('\n');
             Assert.All(Enumerable.Range(0, 60), s => Assert.Contains(string.Format("00:{0:00}", s), lines));
