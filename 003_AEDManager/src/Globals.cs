@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace AEDManager
@@ -31,7 +32,7 @@ namespace AEDManager
         public static string Sha1key = "";
 
         /// <summary>
-        /// The AED's time zone IDs, whole hours from UTC, and their display text.
+        /// The AED's time zone IDs, minutes from UTC, and their display text.
         /// </summary>
         public static readonly Dictionary<int, string> UTCLocalizedMap = BuildUTCLocalizedMap();
 
@@ -44,9 +45,10 @@ namespace AEDManager
         private static Dictionary<int, string> BuildUTCLocalizedMap()
         {
             Dictionary<int, string> map = new Dictionary<int, string>();
-            for (int hours = -12; hours <= 14; hours++)
+            // The whole hours, then the offsets with minutes that ConfigControl.CalculateBaseMinutes reads.
+            foreach (int minutes in Enumerable.Range(-12, 27).Select(hours => hours * 60).Concat(new[] { -570, -210, 210, 270, 330, 345, 390, 525, 570, 630, 765 }))
             {
-                map.Add(hours, hours == 0 ? "(UTC)" : "(UTC" + (hours < 0 ? "-" : "+") + Math.Abs(hours).ToString("00") + ":00)");
+                map.Add(minutes, minutes == 0 ? "(UTC)" : "(UTC" + (minutes < 0 ? "-" : "+") + (Math.Abs(minutes) / 60).ToString("00") + ":" + (Math.Abs(minutes) % 60).ToString("00") + ")");
             }
             return map;
         }
@@ -58,7 +60,7 @@ namespace AEDManager
             {
                 return null;
             }
-            return TimeZoneInfo.CreateCustomTimeZone(id.ToString(CultureInfo.InvariantCulture), TimeSpan.FromHours(id), name, name);
+            return TimeZoneInfo.CreateCustomTimeZone(id.ToString(CultureInfo.InvariantCulture), TimeSpan.FromMinutes(id), name, name);
         }
 
         /// <summary>

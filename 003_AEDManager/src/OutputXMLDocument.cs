@@ -228,8 +228,8 @@ namespace AEDManager
         }
 
         /// <summary>
-        /// Turns the stored UTC offset value into whole hours using integer division, so fractions
-        /// are truncated. Examples: -300 gives -5, 330 gives 5, 125 gives (125-5+300)/60 = 7, and
+        /// Turns the stored UTC offset, in seconds, into the time zone ID, in minutes, using integer
+        /// division. Examples: -18000 gives -300, 19800 gives 330, 125 gives (125-5+300)/60 = 7, and
         /// -305 gives ((-305-5)/60)+5 = 0. The digit of the value modulo 10 is treated as a
         /// separate component and picks the branch. The argument must be an integer string,
         /// otherwise int.Parse throws.
@@ -273,7 +273,7 @@ namespace AEDManager
                         if (result.Key == "p_utc_local_time_offset")
                         {
                             // The UTC offset is the only field converted. It goes through
-                            // Calclatetimezone so it holds hours like the other time zone values.
+                            // Calclatetimezone so it holds minutes like the other time zone values.
                             result.Value = OutputXMLDocument.Calclatetimezone(int.Parse(result.Value).ToString());
                         }
                         // OrigValue is set equal to Value so the snapshot starts out as
@@ -1687,7 +1687,7 @@ namespace AEDManager
                         int UTCOffset;
 
                         // The offset is read back after validation, from the field already
-                        // converted to hours. If the text does not parse, TryParse leaves 0.
+                        // converted to minutes. If the text does not parse, TryParse leaves 0.
                         Int32.TryParse(data.ConfigData.TimeZoneFld.Value, out UTCOffset);
                         data.SnapShotUTCOffset = UTCOffset;
 

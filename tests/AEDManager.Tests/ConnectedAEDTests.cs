@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AEDManager.Tests
@@ -110,23 +112,35 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
-        /// The sample AED's clock stands at its configuration's rtc_time (2024); Sync Date/Time sets
-        /// it to this machine's and the time zone to the chosen offset.
+        /// The sample AED's clock stands at its configuration's rtc_time (2024). Sync Date/Time on
+        /// the Summary page's editor, with (UTC-05:00) chosen and the question answered Yes, sets
+        /// the clock to this machine's and the time zone to the one chosen.
         /// </summary>
         [Fact]
         public void SyncDateTimeSetsTheAEDsClockAndTimeZone()
         {
             AED aed = Connected();
             Assert.InRange(aed.Configuration.Data.RTCTime.IntValue.Value, 1718000000, 1718000000 + 600);
-            aed.Configuration.Data.SyncTime = true;
-            Assert.Empty(ImportTests.WaitForClosingMessageBoxes(() => aed.Configuration.SaveDateTimetoAED(3600)));
-            aed.Configuration.Data.SyncTime = false;
+            string lang = AppConfig.Preferences.Lang;
+            AppConfig.Preferences.Lang = "Not-Set";
+            using (var main = new frmMain())
+            {
+                AppConfig.Preferences.Lang = lang;
+                var editor = (ConfigControl)main.Controls.Find("configControlAED", true)[0];
+                editor.AED = aed;
+                editor.UpdateState();
+                ((UIConfigComboBoxControl)editor.Controls.Find("cbTimeZone", true)[0]).ComboboxSelectedValue = "-300";
+                MethodInfo click = typeof(ConfigControl).GetMethod("btnSyncDateTime_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+                IntPtr handle = main.Handle; // for Invoke; the window stays hidden
+                Assert.Single(ImportTests.WaitForClosingMessageBoxes(() => main.Invoke((MethodInvoker)(() => click.Invoke(editor, new object[] { null, EventArgs.Empty })))));
+            }
 
             aed = Connected();
             long now = (long)(DateTime.UtcNow - Globals.EPOCH).TotalSeconds;
             long rtc = long.Parse(Regex.Match(File.ReadAllText(OnDevice(aed, "DATA.TXT")), @"RtcTime: (\d+)").Groups[1].Value);
             Assert.InRange(rtc, now - 60, now + 60);
-            Assert.Equal(OutputXMLDocument.Calclatetimezone("3600"), DataConverter.ToAEDConfig(OnDevice(aed, "CONFIG.ADX")).Get("p_utc_local_time_offset").Value);
+            Assert.Equal(-300, aed.Configuration.Data.TimeZoneFld.IntValue);
+            Assert.Equal(TimeSpan.FromHours(-5), aed.Configuration.Data.SelectedTimeZone.BaseUtcOffset);
         }
     }
 }

@@ -65,8 +65,8 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
-        /// Runs work on the status box's worker thread as the main window does, closing each
-        /// message box shown meanwhile; returns their texts.
+        /// Runs work on the status box's worker thread as the main window does, answering each
+        /// message box shown meanwhile with its default button (OK, Yes); returns their texts.
         /// </summary>
         internal static List<string> WaitForClosingMessageBoxes(MethodInvoker work)
         {
@@ -80,7 +80,7 @@ namespace AEDManager.Tests
                     if (f.GetType().Name.Contains("MessageBox") && !f.InvokeRequired)
                     {
                         shown.Add(f.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? f.Text);
-                        f.Close();
+                        f.AcceptButton.PerformClick();
                     }
             };
             timer.Start();
