@@ -121,11 +121,8 @@ namespace AEDManager.Tests
         {
             AED aed = Connected();
             Assert.InRange(aed.Configuration.Data.RTCTime.IntValue.Value, 1718000000, 1718000000 + 600);
-            string lang = AppConfig.Preferences.Lang;
-            AppConfig.Preferences.Lang = "Not-Set";
-            using (var main = new frmMain())
+            using (var main = LocalizeTests.BareMainWindow())
             {
-                AppConfig.Preferences.Lang = lang;
                 var editor = (ConfigControl)main.Controls.Find("configControlAED", true)[0];
                 editor.AED = aed;
                 editor.UpdateState();

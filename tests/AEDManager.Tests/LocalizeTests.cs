@@ -66,6 +66,24 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
+        /// The main window as InitializeComponent leaves it: with no language chosen its constructor
+        /// stops there, before the splash, the store and the drive watching.
+        /// </summary>
+        internal static frmMain BareMainWindow()
+        {
+            string lang = AppConfig.Preferences.Lang;
+            AppConfig.Preferences.Lang = "Not-Set";
+            try
+            {
+                return new frmMain();
+            }
+            finally
+            {
+                AppConfig.Preferences.Lang = lang;
+            }
+        }
+
+        /// <summary>
         /// Help > View Help hands the language's help file beside the exe to the desktop's opener
         /// (here a stand-in xdg-open on PATH that records what it is given).
         /// </summary>
@@ -79,10 +97,9 @@ namespace AEDManager.Tests
             Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
             string path = Environment.GetEnvironmentVariable("PATH"), lang = AppConfig.Preferences.Lang;
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            AppConfig.Preferences.Lang = "Not-Set";
             try
             {
-                using (var form = new frmMain())
+                using (var form = BareMainWindow())
                 {
                     AppConfig.Preferences.Lang = "en-US";
                     typeof(frmMain).GetMethod("viiewHelpToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
