@@ -197,7 +197,8 @@ namespace Obretec.PDFOne.PDFDocUtil
 		{
 			// The count may be less than requested, and 0 at end of stream; the native side must
 			// rely on this value, not on StreamByteCount.
-			Marshal.WriteInt64(BytesRead, StreamToWrap.Read(Buffer, 0, StreamByteCount));
+			int ReadCount = StreamToWrap.Read(Buffer, 0, StreamByteCount);
+			if( BytesRead != IntPtr.Zero ) Marshal.WriteInt32(BytesRead, ReadCount);
 		}
 
 		void IComStream.Revert()
@@ -208,7 +209,8 @@ namespace Obretec.PDFOne.PDFDocUtil
 		{
 			// The COM seek origins 0, 1 and 2 (set, current, end) map directly onto
 			// SeekOrigin.Begin, Current and End, so a plain cast suffices.
-			Marshal.WriteInt64(NewSeekPos, StreamToWrap.Seek(dlibMove, (SeekOrigin)dwOrigin));
+			long NewPos = StreamToWrap.Seek(dlibMove, (SeekOrigin)dwOrigin);
+			if( NewSeekPos != IntPtr.Zero ) Marshal.WriteInt64(NewSeekPos, NewPos);
 		}
 
 		void IComStream.SetSize(long StreamLength)
@@ -230,7 +232,7 @@ namespace Obretec.PDFOne.PDFDocUtil
 			StreamToWrap.Write(Buffer, 0, NumBytesToWrite);
 			// Stream.Write either writes everything or throws, so the full requested count is
 			// reported as written.
-			Marshal.WriteInt64(BytesWritten, NumBytesToWrite);
+			if( BytesWritten != IntPtr.Zero ) Marshal.WriteInt32(BytesWritten, NumBytesToWrite);
 		}
 
 		#endregion

@@ -23,12 +23,12 @@ typedef struct { Obj o; int32_t type; uint32_t dest; } Act;
 typedef struct { Obj o; char *title; int32_t level, index, count; uint32_t action, dest, parent, first, last, next, prev; } Mark;
 
 /* IStream as StreamComWrapper shows it through COM: HRESULT methods after the IUnknown slots;
- * the byte counts and seek position it reports are written as 64-bit values. */
+ * the byte counts it reports are 32-bit values, the seek position a 64-bit one. */
 typedef struct IStream IStream;
 typedef struct {
 	void *QueryInterface, *AddRef, *Release;
-	int32_t (*Read)(IStream *, void *, int32_t, int64_t *);
-	int32_t (*Write)(IStream *, const void *, int32_t, int64_t *);
+	int32_t (*Read)(IStream *, void *, int32_t, int32_t *);
+	int32_t (*Write)(IStream *, const void *, int32_t, int32_t *);
 	int32_t (*Seek)(IStream *, int64_t, int32_t, int64_t *);
 } IStreamVtbl;
 struct IStream { const IStreamVtbl *v; };
@@ -240,7 +240,7 @@ static gboolean save(Doc *d, const char *path)
 
 static cairo_status_t put_png(void *s, const unsigned char *data, unsigned int n)
 {
-	int64_t done = 0;
+	int32_t done = 0;
 	return ((IStream *)s)->v->Write(s, data, n, &done) < 0 ? CAIRO_STATUS_WRITE_ERROR : CAIRO_STATUS_SUCCESS;
 }
 
@@ -286,11 +286,11 @@ int8_t documentLoad3(uint32_t h, IStream *s, int32_t doRepair)
 	 * to a temporary file; poppler keeps that file open after it is unlinked. */
 	char *tmp = NULL;
 	guint8 chunk[16384];
-	int64_t got = 0;
+	int32_t got = 0;
 	int fd = s ? g_file_open_tmp("gtpdf32-XXXXXX.pdf", &tmp, NULL) : -1;
 	if (fd < 0)
 		return 0;
-	s->v->Seek(s, 0, 0, &got);
+	s->v->Seek(s, 0, 0, NULL);
 	do {
 		got = 0;
 		s->v->Read(s, chunk, sizeof chunk, &got);
@@ -314,7 +314,7 @@ int8_t documentSave3(uint32_t h, IStream *s, void *saveFlags)
 {
 	char *tmp = NULL, *data = NULL;
 	gsize n = 0;
-	int64_t done = 0;
+	int32_t done = 0;
 	int fd = g_file_open_tmp("gtpdf32-XXXXXX.pdf", &tmp, NULL);
 	if (fd < 0)
 		return 0;
