@@ -236,6 +236,11 @@ namespace Obretec.PDFOne.PDFDocUtil
 				Marshal.FreeBSTR(pstrRegName);
 			}
 
+			if (rbDocExists)
+			{
+				CloseDocument();
+			}
+
 			//load the document
 			miDocHandle = PdfNative.newPDFDocument();
 			// A handle of 0 means the engine could not create a document.
@@ -363,6 +368,11 @@ namespace Obretec.PDFOne.PDFDocUtil
 				Marshal.FreeBSTR(pRegName);
 			}
 
+			if (rbDocExists)
+			{
+				CloseDocument();
+			}
+
 			//load the document
 			miDocHandle = PdfNative.newPDFDocument();
 			rbDocExists = (miDocHandle != 0);
@@ -481,6 +491,11 @@ namespace Obretec.PDFOne.PDFDocUtil
 				Marshal.FreeBSTR(pRegName);
 			}
 
+			if (rbDocExists)
+			{
+				CloseDocument();
+			}
+
 			//load the document
 			miDocHandle = PdfNative.newPDFDocument();
 			rbDocExists = (miDocHandle != 0);
@@ -568,6 +583,11 @@ namespace Obretec.PDFOne.PDFDocUtil
 				PdfNative.activateLicense(pRegName, pSerialKey);
 				Marshal.FreeBSTR(pSerialKey);
 				Marshal.FreeBSTR(pRegName);
+			}
+
+			if (rbDocExists)
+			{
+				CloseDocument();
 			}
 
 			//load the document
