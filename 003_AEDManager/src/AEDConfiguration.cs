@@ -21,6 +21,8 @@ namespace AEDManager
                 
         private AEDConfigurationData _data;
 
+        private bool _aedSaveFailed;
+
         #endregion
 
         #region public variables
@@ -194,6 +196,11 @@ namespace AEDManager
                     try
                     {
                         SaveToAED(false);
+                        if (_aedSaveFailed)
+                        {
+                            _data.RevertChanges();
+                            return;
+                        }
                     }
                     catch(AEDNotConnectedException e)
                     {
@@ -331,6 +338,7 @@ namespace AEDManager
         private void SaveToAED(bool SetDateTime)
         {
           string status;
+          _aedSaveFailed = false;
             if (Parent.SendIntent(IntentTask.cfg, "Processing Intent"))
             {
                 //send the newly created configfile over to the aed
@@ -409,8 +417,9 @@ namespace AEDManager
                     }
                   }
                   else if ((status == "New Config not applied") ||
-                    (status.ToLower() == "failed verification"))
+                    (status != null && status.ToLower() == "failed verification"))
                   {
+                    _aedSaveFailed = true;
                     MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1303"));
                     return;
                   }
@@ -418,18 +427,21 @@ namespace AEDManager
                   {
                     //log the unmodified message for recovery analysis.
                     Logger.Instance.LogString(status);
+                    _aedSaveFailed = true;
                     MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1304"));
                     return;
                   }
                 }
                 else
                 {
+                  _aedSaveFailed = true;
                   MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1305"));
                     return;
                 }
             }
             else
             {
+              _aedSaveFailed = true;
               MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1306"));
             }
         }

@@ -98,6 +98,15 @@ namespace AEDManager.Tests
             aed = Connected();
             Assert.Equal("Maximum", aed.Configuration.Data.Get("prompt_sound_level").Value);
             Assert.Equal("Maximum", DataConverter.ToAEDConfig(OnDevice(aed, "CONFIG.ADX")).Get("prompt_sound_level").Value);
+
+            // An AED that does not hold the setting answers "New Config not applied": the program
+            // says the save failed and keeps the setting, in memory and on disk, as the AED has it.
+            string config = OnDevice(aed, "CONFIG.ADX");
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"<Field>\s*<Key>prompt_sound_level</Key>.*?</Field>", "", RegexOptions.Singleline));
+            aed.Configuration.Data.Get("prompt_sound_level").Value = "Low";
+            Assert.Single(ImportTests.WaitForClosingMessageBoxes(() => aed.Configuration.Save()));
+            Assert.Equal("Maximum", aed.Configuration.Data.Get("prompt_sound_level").Value);
+            Assert.Equal("Maximum", BackedByFile.LoadFromFile<AEDConfiguration>(aed.Configuration.GetBackingFile()).Data.Get("prompt_sound_level").Value);
         }
 
         [Fact]

@@ -66,21 +66,23 @@ namespace AEDManager.Tests
 
         /// <summary>
         /// Runs work on the status box's worker thread as the main window does, answering each
-        /// message box shown meanwhile with its default button (OK, Yes); returns their texts.
+        /// message box shown meanwhile, on this thread or the worker's, with its default button
+        /// (OK, Yes); returns their texts.
         /// </summary>
         internal static List<string> WaitForClosingMessageBoxes(MethodInvoker work)
         {
             var owner = new Form();
             owner.Show();
             var shown = new List<string>();
+            var answered = new HashSet<Form>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.GetType().Name.Contains("MessageBox") && !f.InvokeRequired)
+                    if (f.GetType().Name.Contains("MessageBox") && answered.Add(f))
                     {
                         shown.Add(f.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? f.Text);
-                        f.AcceptButton.PerformClick();
+                        f.BeginInvoke((MethodInvoker)f.AcceptButton.PerformClick);
                     }
             };
             timer.Start();
