@@ -130,8 +130,8 @@ namespace AEDManager
 
             // The setting fields are cleared after their effect has been folded into the rates, so
             // they are not sent as well.
-            _data.AdultSVTSettingFld.Value = null;
-            _data.PediatricSVTSettingFld.Value = null;
+            if (_data.AdultSVTSettingFld != null) _data.AdultSVTSettingFld.Value = null;
+            if (_data.PediatricSVTSettingFld != null) _data.PediatricSVTSettingFld.Value = null;
 
             if (this.Parent.IsRealAED)
             {
@@ -188,8 +188,8 @@ namespace AEDManager
                       ? (int?)330 : 0;
                 }
 
-                _data.AdultSVTSettingFld.Value = null;
-                _data.PediatricSVTSettingFld.Value = null;
+                if (_data.AdultSVTSettingFld != null) _data.AdultSVTSettingFld.Value = null;
+                if (_data.PediatricSVTSettingFld != null) _data.PediatricSVTSettingFld.Value = null;
 
                 if ((this.Parent.IsRealAED) && (null == fileToSave))
                 {
@@ -269,8 +269,8 @@ namespace AEDManager
                   ? (int?)330 : 0;
             }
 
-            _data.AdultSVTSettingFld.Value = null;
-            _data.PediatricSVTSettingFld.Value = null;
+            if (_data.AdultSVTSettingFld != null) _data.AdultSVTSettingFld.Value = null;
+            if (_data.PediatricSVTSettingFld != null) _data.PediatricSVTSettingFld.Value = null;
 
             SaveToFile(fileToSave);
         }

@@ -28,7 +28,7 @@ namespace AEDManager
             {
                 // An undefined adult SVT setting skips every adult check, so a configuration
                 // without SVT fields passes.
-                if (this.AdultSVTSettingFld.IsDefined)
+                if (this.AdultSVTSettingFld != null && this.AdultSVTSettingFld.IsDefined)
                 {
                     // Once an adult SVT setting is present, the VF/VT rate must be too, whatever
                     // the setting is.
@@ -49,7 +49,7 @@ namespace AEDManager
 
                 // Same rule as the adult block, applied on its own to the pediatric fields; either
                 // block alone can fail the whole configuration.
-                if (this.PediatricSVTSettingFld.IsDefined)
+                if (this.PediatricSVTSettingFld != null && this.PediatricSVTSettingFld.IsDefined)
                 {
                     if (!this.PediatricVFVTRateFld.IsDefined)
                         return false;
