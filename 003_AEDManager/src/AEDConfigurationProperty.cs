@@ -157,6 +157,8 @@ namespace AEDManager
                     return ((XMLFieldEnumeration)_data).EnumType;
                 else if (_data is XMLFieldInt)
                     return typeof(int?);
+                else if (_data is XMLFieldUInt)
+                    return typeof(uint?);
                 else if (_data is XMLFieldDouble)
                     return typeof(double?);
                 else
