@@ -60,7 +60,10 @@ namespace AEDManager
                     ms.Write(buffer, 0, len);
                 }
                 ms.Position = lPos;
-                return;
+                if (len > 0) return;
+                // At the end of the file the bytes left can never complete the read; they are
+                // skipped so that HasData turns false and a caller looping on it stops.
+                ms.Position = ms.Length;
             }
             throw new EndOfStreamException();
         }

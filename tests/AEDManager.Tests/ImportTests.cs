@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using AEDManager;
 using Xunit;
@@ -19,7 +20,15 @@ namespace AEDManager.Tests
         {
             string tmp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(tmp);
-            AedRecord rec = ImportSampleStick(tmp);
+            // An event log that ends inside an entry is read up to there, without hanging.
+            byte[] log = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick", "CSCG5_G5T000123", "utc1718000000", "DEVOPLOG.BIN"));
+            AedRecord rec = null;
+            Assert.True(Task.Run(() => rec = ImportSampleStick(tmp, z => z.UpdateEntry("CSCG5_G5T000123/utc1718000000/DEVOPLOG.BIN", log.Concat(new byte[2]).ToArray()))).Wait(60000));
+            AssertSample(rec.LoadAllAedData());
+            AEDStore.Instance.ClearAEDfromDB(rec);
+            Directory.Delete(rec.AedFullPath, true);
+
+            rec = ImportSampleStick(tmp);
             AssertSample(rec.LoadAllAedData());
 
             FileInfo xml = new FileInfo(Path.Combine(tmp, rec.Serial + ".xml"));
@@ -195,14 +204,16 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
-        /// File > Import of the sample stick as a zip made in dir; returns the imported record.
+        /// File > Import of the sample stick as a zip made in dir, after change if given; returns the
+        /// imported record.
         /// </summary>
-        static AedRecord ImportSampleStick(string dir)
+        static AedRecord ImportSampleStick(string dir, Action<Ionic.Zip.ZipFile> change = null)
         {
             string zip = Path.Combine(dir, Guid.NewGuid() + ".zip");
             using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())
             {
                 z.AddDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "stick"));
+                change?.Invoke(z);
                 z.Save(zip);
             }
             List<AedRecord> list = new List<AedRecord>();
