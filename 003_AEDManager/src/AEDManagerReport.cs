@@ -250,9 +250,9 @@ namespace AEDManager
          }
          List<Obretec.PDFOne.PDFPage> pageList = new List<Obretec.PDFOne.PDFPage>();
 
-         // rescue is dereferenced here even though it may be null. A null rescue throws at this
-         // point, after the header text has been chosen.
-         IEnumerable<XMLField> aedOperatingInformation = rescue.Data.ConfigData.Fields;
+         // A null rescue gives an empty field list, so only the section headings and separators
+         // are printed.
+         IEnumerable<XMLField> aedOperatingInformation = rescue != null ? rescue.Data.ConfigData.Fields : Enumerable.Empty<XMLField>();
          PDFDisplayableTable pdt = new PDFDisplayableTable();
          pdt.SetColumnAlignment(0, PDFAlignment.PDF_LEFT);
 
@@ -284,8 +284,8 @@ namespace AEDManager
           String printLine;
           String value;
 
-          // The style fields are looked up once up front. The CPR sections below read their
-          // OrigValue directly, so a missing style field throws a NullReferenceException.
+          // The style fields are looked up once up front. The CPR sections below skip their
+          // style-dependent rows when a style field is missing.
           XMLField cpr_behavior_ped_style = FindXmlField(config, "cpr_behavior_ped_style");             
               
 
@@ -610,7 +610,7 @@ namespace AEDManager
           
           //timeout
           int time;
-          if (cpr_behavior_a_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_hands_only_time");
              if (UserDefID != null)
@@ -628,7 +628,7 @@ namespace AEDManager
                Logger.Instance.LogString("Report adult cpr timeout  null");
              }
           }
-          else if (cpr_behavior_a_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_full_timeout_2_time");
              if (UserDefID != null)
@@ -659,7 +659,7 @@ namespace AEDManager
           }
 
           //metronome prompt
-          if (cpr_behavior_a_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_hands_only_compression_prompt");
              if (UserDefID != null)
@@ -687,7 +687,7 @@ namespace AEDManager
                 Logger.Instance.LogString("Report adult cpr prompt null");
              }
           }
-          else if (cpr_behavior_a_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_full_compression_prompt");
              if (UserDefID != null)
@@ -721,7 +721,7 @@ namespace AEDManager
           }
 
           //Adult metronome rate
-          if (cpr_behavior_a_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_hands_only_compression_rate");
              if (UserDefID != null)
@@ -735,7 +735,7 @@ namespace AEDManager
                 Logger.Instance.LogString("Report adult metronome rate null");
              }
           }
-          else if (cpr_behavior_a_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_a_full_compression_rate");
              if (UserDefID != null)
@@ -750,7 +750,7 @@ namespace AEDManager
              }
           }
 
-          if (cpr_behavior_a_style.OrigValue == "Traditional_CPR")
+          if (cpr_behavior_a_style != null && cpr_behavior_a_style.OrigValue == "Traditional_CPR")
           {
              var OnlyTimeChosen = false;
              UserDefID = FindXmlField(config, "cpr_behavior_a_full_timeout");
@@ -864,7 +864,7 @@ namespace AEDManager
 
 
           //timeout
-          if (cpr_behavior_ped_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_hands_only_time");
              if (UserDefID != null)
@@ -879,7 +879,7 @@ namespace AEDManager
                Logger.Instance.LogString("Report ped cpr timeout  null");
              }
           }
-          else if (cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_full_timeout_2_time");
              if (UserDefID != null)
@@ -904,7 +904,7 @@ namespace AEDManager
           }
 
           //metronome prompt
-          if (cpr_behavior_ped_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_hands_only_compression_prompt");
              if (UserDefID != null)
@@ -932,7 +932,7 @@ namespace AEDManager
                 Logger.Instance.LogString("Report ped cpr prompt null");
              }
           }
-          else if (cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_full_compression_prompt");
              if (UserDefID != null)
@@ -966,7 +966,7 @@ namespace AEDManager
           }
 
           //Ped metronome rate
-          if (cpr_behavior_ped_style.OrigValue == "Compressions_Only")
+          if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Compressions_Only")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_hands_only_compression_rate");
              if (UserDefID != null)
@@ -980,7 +980,7 @@ namespace AEDManager
                 Logger.Instance.LogString("Report ped metronome rate null");
              }
           }
-          else if (cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
+          else if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
           {
              UserDefID = FindXmlField(config, "cpr_behavior_ped_full_compression_rate");
              if (UserDefID != null)
@@ -995,7 +995,7 @@ namespace AEDManager
              }
           }
 
-          if (cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
+          if (cpr_behavior_ped_style != null && cpr_behavior_ped_style.OrigValue == "Traditional_CPR")
           {
              bool OnlyTimeChosen = false;
              UserDefID = FindXmlField(config, "cpr_behavior_ped_full_timeout");
@@ -1233,10 +1233,10 @@ namespace AEDManager
          if (aed != null)
          if (aed.EventLogData != null)
          if (aed.EventLogData.EventDataList != null)
-         if (aed.EventLogData.EventDataList.Count > 1)
+         if (aed.EventLogData.EventDataList.Count > 1 && aed.EventLogData.EventDataList.Any(x => x.ShowEvent == 1))
          {
-            // Last() throws when no event has ShowEvent == 1, even though the list itself holds
-            // more than one entry.
+            // The history is listed only when at least one event has ShowEvent == 1, so Last()
+            // always finds an entry.
             var last = aed.EventLogData.EventDataList.Where(x => x.ShowEvent == 1).OrderBy(x => x.EntryNumber).Last();
             // The window is 60*60*24*30 = 2,592,000 seconds, which is 30 days back from the newest
             // shown event, not a year. Events with a Timestamp earlier than that are skipped. If
