@@ -115,9 +115,8 @@ namespace AEDManager
 					return CalculateEnergyImpedance(ref target, ref energy, ref impedance, annotation);
 				}
 			}
-			// Returns true without changing the outputs when no annotation falls in the window, so
-			// callers cannot tell this case from a found shock.
-			return true;
+			// Returns false without changing the outputs when no annotation falls in the window.
+			return false;
 		}
 
 
