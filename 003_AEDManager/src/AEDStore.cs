@@ -805,7 +805,7 @@ namespace AEDManager
 
             // Extract the summary data
             XmlNode summaryNode = root.SelectSingleNode(AED_TAG);
-            AEDSummaryData importSummary = XmlSerializable.FromXML<AEDSummaryData>(summaryNode.InnerXml);
+            AEDSummaryData importSummary = summaryNode == null ? null : XmlSerializable.FromXML<AEDSummaryData>(summaryNode.InnerXml);
 
             // Create a new AED to be saved to the global collection and the backing store
             AED newAED = CreateAED();
@@ -823,7 +823,7 @@ namespace AEDManager
 
             // Extract the Config data
             XmlNode configNode = root.SelectSingleNode(CONFIG_TAG);
-            AEDConfigurationData importConfig = XmlSerializable.FromXML<AEDConfigurationData>(configNode.InnerXml);
+            AEDConfigurationData importConfig = configNode == null ? null : XmlSerializable.FromXML<AEDConfigurationData>(configNode.InnerXml);
             if (configNode == null || importConfig == null || newAED.Configuration == null)
             {
                 Logger.Instance.LogString("M2215: AEDStore, ImportAED, failed importing config.");
@@ -834,11 +834,12 @@ namespace AEDManager
 
             // Extract the Event log data
             XmlNode eventLogNode = root.SelectSingleNode(EVENTS_TAG);
-            EventMetaDataList importEventLog = XmlSerializable.FromXML<EventMetaDataList>(eventLogNode.InnerXml);
+            EventMetaDataList importEventLog = eventLogNode == null ? null : XmlSerializable.FromXML<EventMetaDataList>(eventLogNode.InnerXml);
             if (eventLogNode == null || importEventLog == null || newAED.EventLogData == null)
             {
                 Logger.Instance.LogString("M2216: AEDStore, ImportAED, failed importing eventlog.");
                 MessageBox.Show(Localize.LocalMessage("localized_string_error") + " M2216");
+                return null;
             }
             newAED.EventLogData.EventDataList = importEventLog.EventDataList;
 
