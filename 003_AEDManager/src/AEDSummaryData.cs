@@ -60,6 +60,8 @@ namespace AEDManager
 
                     }
                     catch (FormatException) { items.Add(new LocalizedDisplayItem(lang, lang)); }
+                    catch (OverflowException) { items.Add(new LocalizedDisplayItem(lang, lang)); }
+                    catch (ArgumentException) { items.Add(new LocalizedDisplayItem(lang, lang)); }
                 }
                 return items;
             }
