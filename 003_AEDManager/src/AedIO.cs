@@ -188,6 +188,7 @@ namespace AEDManager
                 throw new AEDNotConnectedException(Localize.LocalMessage("localized_msg_Could_not_find_file", "M11402") + ": " + remoteFile.FullName);
             }
             FileStream fs = GetUnbufferedFileStream(remoteFile.FullName, ReadWrite.Write);
+            bool completed = false;
             try
             {
                 // Writes go out in fixed 512-byte blocks, because an unbuffered handle needs whole
@@ -219,16 +220,17 @@ namespace AEDManager
                             toUpdate((decimal)from.Position / (decimal)from.Length, null);
                     }
                 }
+                completed = true;
             }
             finally
             {
                 // Close and Dispose are guarded separately, so an I/O error while flushing is
-                // logged rather than hiding the original exception.
+                // logged, and rethrown only when it would not hide an original exception.
                 try
                 {
                     fs.Close();
                 }
-                catch (IOException ioe) { Logger.Instance.LogString(ioe.ToString()); }
+                catch (IOException ioe) { Logger.Instance.LogString(ioe.ToString()); if (completed) throw; }
                 try
                 {
                     fs.Dispose();
