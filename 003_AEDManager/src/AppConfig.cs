@@ -80,6 +80,7 @@ namespace AEDManager
 			if(reset)
 			{
 				UpdateConfigFromInstalledFile();
+				appSettings = GetConfigFromFile();
 			}
 			else
 			{
