@@ -250,9 +250,13 @@ namespace AEDManager
                         Logger.Instance.LogString("M2330. Invalid type");                    
                     }
                     ser = new XmlSerializer(t);
-                    // StreamWriter overwrites any existing file at m_FileName.
-                    writer = new StreamWriter(m_FileName);
+                    // The list is serialized to memory first, so a failed serialization leaves the
+                    // file at m_FileName as it was.
+                    MemoryStream buffer = new MemoryStream();
+                    writer = new StreamWriter(buffer);
                     ser.Serialize(writer, this);
+                    writer.Flush();
+                    File.WriteAllBytes(m_FileName, buffer.ToArray());
                     writer.Close();
                 } catch (Exception e) {
                     Logger.Instance.LogString("M2331. " + e.ToString());

@@ -61,24 +61,32 @@ namespace AEDManager
                 throw new InvalidOperationException("SetBackingFile must be called before saving a new object");
             }
 
-            // FileMode.Create empties an existing file before serialization starts.
-            using (FileStream stream = new FileStream(filePath, FileMode.Create))
+            // Serialization goes to memory first; FileMode.Create empties an existing file only after it succeeds.
+            byte[] data;
+            try
             {
-                try
+                using (MemoryStream buffer = new MemoryStream())
                 {
                     XmlSerializer serializer = new XmlSerializer(this.GetType());
                     XmlWriterSettings settings = new XmlWriterSettings();
                     settings.CheckCharacters = true;
                     settings.ConformanceLevel = ConformanceLevel.Document;
                     settings.Encoding = Encoding.UTF8;
-                    XmlWriter writer = XmlWriter.Create(stream, settings);
+                    XmlWriter writer = XmlWriter.Create(buffer, settings);
                     serializer.Serialize(writer, this);
+                    writer.Flush();
+                    data = buffer.ToArray();
                 }
-                catch (Exception)
-                {
-                    // The error is logged and not rethrown, so the caller sees no failure.
-                    Logger.Instance.LogString("M2404. Failed saving data, " + filePath);
-                }
+            }
+            catch (Exception)
+            {
+                // The error is logged and rethrown, so the caller sees the failure.
+                Logger.Instance.LogString("M2404. Failed saving data, " + filePath);
+                throw;
+            }
+            using (FileStream stream = new FileStream(filePath, FileMode.Create))
+            {
+                stream.Write(data, 0, data.Length);
             }
         }
 
