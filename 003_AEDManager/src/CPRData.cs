@@ -174,8 +174,8 @@ namespace AEDManager
                     timeData[i] = Utils.ByteSwap16(reader.ReadInt16());
                 }
             }
-            // Int16 sum wraps silently past 32767, so long files can give a wrong or zero total.
-            Int16 timeSum = 0;
+            // Summed in an int, which holds totals well past 32767.
+            int timeSum = 0;
             for (int i = 0; i < numOfSamples; i++)
             {
                 timeSum += timeData[i];
