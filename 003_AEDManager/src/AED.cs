@@ -704,9 +704,9 @@ namespace AEDManager
                         TextReader reader = new StreamReader(stream);
                         // Note: This is not a well formatted xml file, so we have to bring it in like a text file.
                         string startLine = reader.ReadLine();
-                            // If the first line is missing, startLine is null, and Match will
-                            // throw.
-                            Match m = rtcTimeRegex.Match(startLine);
+                            // If the first line is missing, startLine is null, which is
+                            // matched as an empty string.
+                            Match m = rtcTimeRegex.Match(startLine ?? string.Empty);
                             if (m.Success)
                             {
                                 int rtcTimeValue = int.Parse(m.Groups[1].Value);

@@ -891,9 +891,9 @@ namespace AEDManager
                         {
                             TextReader tr = new StreamReader(ms);
                             string line = tr.ReadLine();
-                            // ReadLine returns null for an empty file, and Regex.Match throws on
-                            // null.
-                            Match match = rtcTimeRegex.Match(line);
+                            // ReadLine returns null for an empty file, which is matched as an
+                            // empty string.
+                            Match match = rtcTimeRegex.Match(line ?? string.Empty);
                             if (match.Success)
                             {
                                 rtcTimeSec = int.Parse(match.Groups[1].Value);
@@ -1790,8 +1790,8 @@ namespace AEDManager
             }
             try
             {
-                // Assumes PrepFlashDriveInfo has been set. A null drive throws here, and the
-                // exception is only logged.
+                // Assumes PrepFlashDriveInfo has been set. A null drive throws here; the exception
+                // is logged and reported (M1641).
                 FileInfo AEDConfigFile = new FileInfo(Path.Combine(PrepareFlashdriveInfo.RootDirectory.FullName, "CONFIG1.ADX"));
                 XmlDocument xmlDocument = DataConverter.CreateAEDConfigXMLInput_PrepFlash(_data);
                 xmlDocument.Save(AEDConfigFile.FullName);
@@ -1858,6 +1858,7 @@ namespace AEDManager
             catch (Exception ex)
             {
                 Logger.Instance.LogString("M1641. btnPrepareFlash_Click failed. " + ex.ToString());
+                MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1641"));
             }
         }
 
