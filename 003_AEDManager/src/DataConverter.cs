@@ -1567,23 +1567,23 @@ namespace AEDManager
                 // Each stored value equals 60000 divided by the rate it maps to, for example 60000
                 // / 80 = 750 and 60000 / 110 = 545.4545...; the comparison is on the text form. A
                 // value not in this list is left as it is.
-                if (numericEnumCprFld.Value == (750d).ToString())
+                if (numericEnumCprFld.Value == (750d).ToString(Globals.EnglishUSCulture.NumberFormat))
                 {
                     numericEnumCprFld.IntValue = 80;
                 }
-                else if (numericEnumCprFld.Value == (666.6666666666666).ToString())
+                else if (numericEnumCprFld.Value == (666.6666666666666).ToString(Globals.EnglishUSCulture.NumberFormat))
                 {
                     numericEnumCprFld.IntValue = 90;
                 }
-                else if (numericEnumCprFld.Value == (600d).ToString())
+                else if (numericEnumCprFld.Value == (600d).ToString(Globals.EnglishUSCulture.NumberFormat))
                 {
                     numericEnumCprFld.IntValue = 100;
                 }
-                else if (numericEnumCprFld.Value == (545.4545454545454).ToString())
+                else if (numericEnumCprFld.Value == (545.4545454545454).ToString(Globals.EnglishUSCulture.NumberFormat))
                 {
                     numericEnumCprFld.IntValue = 110;
                 }
-                else if (numericEnumCprFld.Value == (500d).ToString())
+                else if (numericEnumCprFld.Value == (500d).ToString(Globals.EnglishUSCulture.NumberFormat))
                 {
                     numericEnumCprFld.IntValue = 120;
                 }

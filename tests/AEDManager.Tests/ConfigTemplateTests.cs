@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -58,6 +59,22 @@ namespace AEDManager.Tests
             Assert.Equal("Low Low High", data.AdultShockEnergyEnums.Value);
             Assert.True(data.AdultShockEnergyEnums.ValueIsWithinEnumeration);
             Assert.True(data.IsValid);
+
+            // Under a culture with a decimal comma, a rate stored as 60000 / 90 still reads as 90.
+            string rate90 = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ADX");
+            File.WriteAllText(rate90, File.ReadAllText(file).Replace("compression_rate</Key><Value>600<", "compression_rate</Key><Value>666.666666666667<"));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                data = DataConverter.ToAEDConfig(rate90);
+                DataConverter.ValidateAedConfigData(ref data);
+                Assert.Equal(90, data.Adult_FullCompRate.IntValue);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
