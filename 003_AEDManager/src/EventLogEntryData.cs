@@ -114,6 +114,7 @@ namespace AEDManager
             catch (Exception e)
             {
                 Logger.Instance.LogString("Could not read EventLogEvent " + this.GetType().ToString() + ". Exception: " + e.ToString());
+                validates = false;
             }
         }
 
