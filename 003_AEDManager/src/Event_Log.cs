@@ -180,6 +180,7 @@ namespace AEDManager
             set
             {
                 this.aed = value;
+                _eventsData = null;
                 if (this.aed != null)
                 {
                     data = this.aed.EventLog;

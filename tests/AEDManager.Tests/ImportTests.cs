@@ -74,6 +74,22 @@ namespace AEDManager.Tests
         }
 
         /// <summary>
+        /// Event Log tab: the imported AED's events are listed, and the tab is updated again
+        /// once no AED is chosen.
+        /// </summary>
+        [Fact]
+        public void EventLogListsTheAEDsEventsAndIsUpdatedWithNoAEDChosen()
+        {
+            var log = new EventLogControl();
+            log.Aed = ImportSampleStick(Path.GetTempPath()).LoadAllAedData();
+            log.UpdateEventLogControl();
+            Assert.NotEmpty(WizardTests.All(log).OfType<ListView>().First().Items);
+
+            log.Aed = null;
+            log.UpdateEventLogControl();
+        }
+
+        /// <summary>
         /// Runs work on the status box's worker thread as the main window does, answering each
         /// message box shown meanwhile, on this thread or the worker's, with its default button
         /// (OK, Yes); returns their texts.
