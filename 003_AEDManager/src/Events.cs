@@ -70,9 +70,15 @@ namespace AEDManager
 
         public override int GetHashCode()
         {
-            // The hash comes from the base object, so equal entries can hash differently;
-            // hash-based sets and dictionaries will not treat them as duplicates.
-            return base.GetHashCode();
+            // The hash uses fields compared in Equals, so equal entries hash alike.
+            unchecked
+            {
+                int hash = EventID.GetHashCode();
+                hash = hash * 31 + TaskID;
+                hash = hash * 31 + EntryNum.GetHashCode();
+                hash = hash * 31 + TimeStamp.GetHashCode();
+                return hash;
+            }
         }
 
         [XmlIgnore]
