@@ -38,7 +38,7 @@ namespace AEDManager
                 return false;
             }
             // Ordinal-culture compare of Path only; Name and Type do not affect equality.
-            if (fileEntry.Path.Length != Path.Length || (string.Compare(fileEntry.Path, Path)) != 0)
+            if ((fileEntry.Path == null) != (Path == null) || (Path != null && (fileEntry.Path.Length != Path.Length || (string.Compare(fileEntry.Path, Path)) != 0)))
             {
                 return false;
             }
@@ -125,12 +125,24 @@ namespace AEDManager
             {
                 return;
             }
+            // The prefix must end at a directory boundary, not inside a sibling's name.
+            char lastOld = oldDirectory.Length > 0 ? oldDirectory[oldDirectory.Length - 1] : System.IO.Path.DirectorySeparatorChar;
+            char nextChar = m_Path[oldDirectory.Length];
+            if (!IsSeparator(lastOld) && !IsSeparator(nextChar))
+            {
+                return;
+            }
 
             // Only the file name is kept, so subfolders below oldDirectory are flattened into
             // newDirectory.
             string oldFileName = System.IO.Path.GetFileName(Path);
             string newFileName = System.IO.Path.Combine(newDirectory, oldFileName);
             Path = newFileName;
+        }
+
+        private static bool IsSeparator(char c)
+        {
+            return c == System.IO.Path.DirectorySeparatorChar || c == System.IO.Path.AltDirectorySeparatorChar;
 
 
         }
