@@ -47,6 +47,7 @@ namespace AEDManager
                         if(MessageBox.Show(title1 + ex.Message + title2, title3, MessageBoxButtons.YesNo) == DialogResult.No)
                         {
                             e.Cancel = true;
+                            return;
                         }
                     }
                 }
@@ -59,8 +60,7 @@ namespace AEDManager
             }
 
             Logger.Instance.CleanUpLogFiles();
-            // This runs even when e.Cancel was set above, so the exit request is made whatever the
-            // user chose.
+            // This runs only when the close was not cancelled above.
             Application.Exit();
         }
 
@@ -807,8 +807,6 @@ namespace AEDManager
                         treeViewAEDs.Nodes.Add(connectedNode);
                         treeViewAEDs.Nodes.Add(unConnectedNode);
                         treeViewRescues.Nodes.Clear();
-                        treeViewRescues.Nodes.Add(connectedNode);
-                        treeViewRescues.Nodes.Add(unConnectedNode);
                     }
                     curView = newView;
                     RefreshAEDList(false);
