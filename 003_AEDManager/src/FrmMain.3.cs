@@ -67,10 +67,11 @@ public partial class FrmMain : Form
                 }
                 catch (Exception err)
                 {
-                    // A failed save restores the status bar and is logged without showing a
-                    // message box.
+                    // A failed save restores the status bar, is logged and is reported to the
+                    // user in a message box.
                     this.UpdateStatusBar("", oldColor);
                     Logger.Instance.LogString("M1076. Exception in saving factory parameter changes: " + err.ToString());
+                    MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1076"));
                 }
             }
         }
