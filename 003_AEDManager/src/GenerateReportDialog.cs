@@ -183,7 +183,7 @@ namespace AEDManager
             }
             else
             {
-                args.IncludeRescueReport = true;
+                args.IncludeRescueReport = selectedRescue != null;
             }
 
             // Neither report selected means no dialog is shown and the form stays open.
