@@ -38,9 +38,9 @@ namespace AEDManager
                 {
                     iniFile = new StreamReader(iniPath); 
                     currentLine = iniFile.ReadLine();
-                    // Reading stops at the first empty line, so any lines after a blank line are
-                    // dropped from the output.
-                    while (!string.IsNullOrEmpty(currentLine))
+                    // Reading continues to the end of the file, so blank lines are kept in the
+                    // output.
+                    while (currentLine != null)
                    {                        
                         currentLine = currentLine.Trim();
                         if (currentLine != "")
@@ -114,7 +114,7 @@ namespace AEDManager
             newString.Append(orgString);
             for (int i = orgString.Length-1; i < maxLenth; i++)
                 newString.Append(' ');
-            return(newString.Remove(512, newString.Length - 512)).ToString();          
+            return(newString.Length > 512 ? newString.Remove(512, newString.Length - 512) : newString).ToString();          
 
         }
     }
