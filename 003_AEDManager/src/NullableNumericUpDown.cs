@@ -59,8 +59,9 @@ namespace AEDManager
                     {
                         // Value is set first so an out-of-range or unparsable input throws before
                         // Text changes; the box is then emptied and the exception rethrown.
-                        this.Value = Decimal.Parse(value);
-                        this.Text = value.ToString();
+                        decimal parsed = Decimal.Parse(value, Globals.EnglishUSCulture.NumberFormat);
+                        this.Value = parsed;
+                        this.Text = parsed.ToString();
                     }
                     catch (Exception ex)
                     {
