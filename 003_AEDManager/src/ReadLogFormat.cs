@@ -99,11 +99,9 @@ namespace AEDManager
                                 hff.FldName = child_1.Attributes["nm"].Value;
                                 hff.FldType = child_1.Attributes["typ"].Value;
                                 hff.FldOffset = Int32.Parse(child_1.Attributes["offset"].Value);
+                                // Only fld children are added; other child nodes are skipped.
+                                hf_FldLst.Add(hff);  //to keep the formatlist values
                             }
-                            // This add runs for every child node, including whitespace or
-                            // comments. For a non-fld child, the previous hff is added again, or
-                            // null if no field has been read yet.
-                            hf_FldLst.Add(hff);  //to keep the formatlist values
                         }
                         h.LogFrmtFields = hf_FldLst;
                     }//if Header
@@ -202,11 +200,12 @@ namespace AEDManager
                                                     // required nm, typ and offset attributes.
                                                     ucs.UcaseValue = Int32.Parse(fld_child.Attributes["cs"].Value);
                                                     List<EventFields> ucs_event_fld_lst = new List<EventFields>(); //Create event_fields list
-                                                    // Every child node is treated as a field, so a
-                                                    // comment or text node here throws when its
-                                                    // attributes are read.
+                                                    // Every element child is treated as a field;
+                                                    // comments and other non-element nodes are
+                                                    // skipped.
                                                     foreach (XmlNode sysf in fld_child.ChildNodes)
                                                     {
+                                                        if (sysf.NodeType != XmlNodeType.Element) continue;
                                                         EventFields ucs_event_fld = new EventFields();  //Create event_fields
                                                         ucs_event_fld.FldName = sysf.Attributes["nm"].Value;
                                                         ucs_event_fld.FldType = sysf.Attributes["typ"].Value;
@@ -267,10 +266,9 @@ namespace AEDManager
                                 hff.FldName = child_1.Attributes["nm"].Value;
                                 hff.FldType = child_1.Attributes["typ"].Value;
                                 hff.FldOffset = Int32.Parse(child_1.Attributes["offset"].Value);
+                                // As in the header, only fld children are added.
+                                hf_FldLst.Add(hff);  //to keep the formatlist values
                             }
-                            // As in the header, a non-fld child re-adds the previous hff, which
-                            // may be a leftover from the header.
-                            hf_FldLst.Add(hff);  //to keep the formatlist values
                         }
                         f.LogFrmtFields = hf_FldLst;
                     }//if Footer
