@@ -309,8 +309,9 @@ namespace AEDManager
         {
             tableLayoutPanelBase.SuspendLayout();
             tableLayoutPanelBase.RowStyles.Clear();
-            // Clearing controls also removes the save button, yet isButtonAdded stays set.
+            // Clearing controls also removes the save button, so isButtonAdded is reset.
             tableLayoutPanelBase.Controls.Clear();
+            isButtonAdded = false;
             var cnt = 0;
             foreach (FieldDef item in template.OrderBy(x => x.Order))
             {
@@ -417,8 +418,9 @@ namespace AEDManager
                 Save();
                 MessageBox.Show(Localize.LocalMessage("localized_string_Done"));
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
