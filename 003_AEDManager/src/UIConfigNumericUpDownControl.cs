@@ -238,15 +238,15 @@ namespace AEDManager
             }
             else
             {
-                // Integer division truncates, e.g. MinValue 45 with scale 10 gives 4, so non-depth
-                // limits are whole display units.
+                // Integer division truncates, e.g. MinValue 45 with scale 10 gives 4, so the non-depth
+                // minimum is a whole display unit; the maximum keeps its fraction.
                 if (Data.MinValue.HasValue)
                     numericUpDown.Minimum = Data.MinValue.Value / _scaleFactor;
                 else
                     numericUpDown.Minimum = int.MinValue;
 
                 if (Data.MaxValue.HasValue)
-                    numericUpDown.Maximum = Data.MaxValue.Value / _scaleFactor;
+                    numericUpDown.Maximum = (decimal)Data.MaxValue.Value / _scaleFactor;
                 else
                     numericUpDown.Maximum = int.MaxValue;
 
@@ -291,12 +291,14 @@ namespace AEDManager
 
                 // Divides in double so the displayed value keeps its fraction, e.g. 45 / 10 shows
                 // 4.5.
-                numericUpDown.Value = decimal.Parse(((double)Data.IntValue.Value / _scaleFactor).ToString());
+                numericUpDown.Value = Math.Min(decimal.Parse(((double)Data.IntValue.Value / _scaleFactor).ToString()), numericUpDown.Maximum);
             }
         }
 
         private void checkBoxSet_CheckedChanged(object sender, EventArgs e)
         {
+            if (Data == null)
+                return;
             // Checking the box on an undefined setting restores its default. Unchecking it on a
             // defined setting clears the value, which makes DataEnabled false and disables the
             // numeric field in UpdateData.
