@@ -124,6 +124,9 @@ namespace AEDManager
         /// </summary>
         private void textBox_TextChanged(object sender, EventArgs e)
         {
+            if (_data == null)
+                return;
+
             if ((!_data.IsDefined && this.Nullable) ||
                 (_data.IsDefined && _data.Value != textBox.Text))
             {
