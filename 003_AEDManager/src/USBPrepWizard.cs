@@ -250,7 +250,11 @@ namespace AEDManager
                 }
 
                 // Grab just one model, pre-fill the GUI with that
-                curModel = configDict.Keys.First();
+                if (!pageConfigModelSelect.InnerControl.UserSelectedModels.Any())
+                {
+                    return;
+                }
+                curModel = pageConfigModelSelect.InnerControl.UserSelectedModels.First();
                 // The general page is filled from the chosen model's configuration before it is
                 // shown.
                 pageConfigGeneral.InnerControl.Init(configDict[curModel]);
