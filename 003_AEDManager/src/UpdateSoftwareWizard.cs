@@ -50,6 +50,7 @@ namespace AEDManager
                 if (
                     (string.IsNullOrEmpty(pageFiles.comboFirmware.FileName) || File.Exists(pageFiles.comboFirmware.FileName)) &&
                     (string.IsNullOrEmpty(pageFiles.comboLangPack.FileName) || File.Exists(pageFiles.comboLangPack.FileName)) &&
+                    (string.IsNullOrEmpty(pageFiles.comboAltLangPack.FileName) || File.Exists(pageFiles.comboAltLangPack.FileName)) &&
                     (string.IsNullOrEmpty(pageFiles.comboManifest.FileName) || File.Exists(pageFiles.comboManifest.FileName)))
                 {
                     FileInfo firmwareFile = string.IsNullOrEmpty(pageFiles.comboFirmware.FileName) ? null : new FileInfo(pageFiles.comboFirmware.FileName);
