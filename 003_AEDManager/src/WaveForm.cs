@@ -976,6 +976,8 @@ namespace AEDManager
             if (renderGridBitmap)
             {
                 // Both bitmaps are replaced together so that they always match the panel size.
+                if (this.gridBitmap != null) { this.gridBitmap.Dispose(); }
+                if (this.waveformBitmap != null) { this.waveformBitmap.Dispose(); }
                 this.gridBitmap = new Bitmap(this.doubleBufferedPanelDraw.Width, this.doubleBufferedPanelDraw.Height);
                 this.waveformBitmap = new Bitmap(this.doubleBufferedPanelDraw.Width, this.doubleBufferedPanelDraw.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
