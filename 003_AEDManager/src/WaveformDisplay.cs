@@ -514,7 +514,7 @@ namespace AEDManager
                         r++;
                         start.Y += fullHeight;
                         rowStartSample += SecondsPerRow * puckSamplesPerSecond;
-                        if (r >= rows)
+                        if (r >= rows || endSample != null && puckStartSample >= endSample.Value)
                         {
                             break;
                         }
@@ -534,9 +534,9 @@ namespace AEDManager
             List<PointF> pts = new List<PointF>();
             List<object> pts2 = new List<object>();
 
-            // With a final sample inside the data, events are considered up to one before it.
+            // With a final sample inside the data, events are considered up to and including it.
             // Otherwise they run to the last sample in the array.
-            int lastSampleToDraw = (finalSample < waveformData.Length) ? finalSample - 1 : waveformData.Length - 1;
+            int lastSampleToDraw = (finalSample < waveformData.Length) ? finalSample : waveformData.Length - 1;
             int i = startSample;
             while (i <  ((finalSample < waveformData.Length) ? finalSample + 1 : waveformData.Length))
             {
@@ -569,10 +569,11 @@ namespace AEDManager
                 PointF t = Transform(p, 1f / waveformSamplesPerSecond, mvPerValue);
 
                 // The first sample that falls past the row width ends this row. The previous
-                // sample is reported as the last one drawn.
+                // sample is reported as the last one drawn, and the row's open line is kept.
                 if (t.X > width)
                 {
                     lastSampleToDraw = i - 1;
+                    if (pts.Count > 1) pts2.Add(pts);
                     break;
                 }
                 else
