@@ -65,8 +65,8 @@ namespace AEDManager
             int printableHeight = pageHeight - topMargin - bottomMargin;
 
 
-            // Starts from the current seconds and leaves it at or past TotalSeconds, so a second
-            // export without a reset produces no pages.
+            // Starts from the current seconds and advances it to or past TotalSeconds; it is reset
+            // after the loop so a later export or print starts from the beginning.
             while (this.seconds < this._waveFormDsp.TotalSeconds)
             {
                 // Hundredths of an inch become inches, so 850 becomes 8.5.
@@ -96,6 +96,8 @@ namespace AEDManager
 
                 this.AdvancePage();
             }
+
+            this.seconds = 0;
 
             document.Save(fileName);
         }
