@@ -381,7 +381,7 @@ namespace AEDManager
                 {
                     // Anchored so the pattern must cover the whole value; "[0-9]{3}" accepts "123"
                     // but rejects "1234". The regex is compiled on every call.
-                    Regex r = new Regex(@"^" + this.ValidationRegex + "$");
+                    Regex r = new Regex(@"^(?:" + this.ValidationRegex + ")$");
                     if (!r.IsMatch(value))
                         return false;
                 }
@@ -492,10 +492,11 @@ namespace AEDManager
         {
             get
             {
-                // Compares parsed numbers, so "1.0" and "1" count as equal. Parsing OrigValue
-                // throws when it is null while the value is defined.
+                // Compares parsed numbers, so "1.0" and "1" count as equal. A defined value whose
+                // original value is null counts as dirty.
                 if (this.IsDefined &&
-                    (double.Parse(this.OrigValue, Globals.EnglishUSCulture.NumberFormat) != this.DoubleValue ||
+                    (this.OrigValue == null ||
+                     double.Parse(this.OrigValue, Globals.EnglishUSCulture.NumberFormat) != this.DoubleValue ||
                       this.DoubleValue == null))
                     return true;
                 else
@@ -539,8 +540,8 @@ namespace AEDManager
 
         public override bool Dirty
         {
-            // Both values are parsed, so a null Value or OrigValue throws.
-            get { return this.DateTimeValue != DateTime.Parse(this.OrigValue, Globals.EnglishUSCulture.NumberFormat); }
+            // Both values are parsed when set; if either is null, the field is dirty unless both are null.
+            get { return (this.Value == null || this.OrigValue == null) ? this.Value != this.OrigValue : this.DateTimeValue != DateTime.Parse(this.OrigValue, Globals.EnglishUSCulture.NumberFormat); }
         }
 
         /// <summary>
