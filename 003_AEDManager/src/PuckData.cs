@@ -101,8 +101,7 @@ namespace AEDManager
                             return null;
                         }
                         // Two bytes per sample. RawData is expected to have an even length; an odd
-                        // extra byte does not fit into the shorter array, the copy throws, and the
-                        // error is logged.
+                        // extra byte is dropped from the array and is not copied.
                         this.shortData = new short[this.RawData.Length/2];
                         if (this.shortData == null)
                         {
@@ -116,7 +115,7 @@ namespace AEDManager
                                 // BlockCopy uses the machine's byte order, which is little-endian
                                 // on Windows. For example, bytes 0x34, 0x12 become the sample
                                 // 0x1234, which is 4660.
-                                Buffer.BlockCopy(this.RawData, 0, this.shortData, 0, this.RawData.Length);
+                                Buffer.BlockCopy(this.RawData, 0, this.shortData, 0, this.shortData.Length * 2);
                             }
                             catch (Exception e)
                             {
@@ -214,7 +213,7 @@ namespace AEDManager
                             {
                                 // RawDataAx must have an even length for this byte copy to fit
                                 // into Length/2 shorts.
-                                Buffer.BlockCopy(this.RawDataAx, 0, this.shortAxData, 0, this.RawDataAx.Length);
+                                Buffer.BlockCopy(this.RawDataAx, 0, this.shortAxData, 0, this.shortAxData.Length * 2);
                             }
                             catch (Exception e)
                             {
@@ -305,7 +304,7 @@ namespace AEDManager
                         {
                             try
                             {
-                                Buffer.BlockCopy(this.RawDataAy, 0, this.shortAyData, 0, this.RawDataAy.Length);
+                                Buffer.BlockCopy(this.RawDataAy, 0, this.shortAyData, 0, this.shortAyData.Length * 2);
                             }
                             catch (Exception e)
                             {
@@ -396,7 +395,7 @@ namespace AEDManager
                         {
                             try
                             {
-                                Buffer.BlockCopy(this.RawDataAz, 0, this.shortAzData, 0, this.RawDataAz.Length);
+                                Buffer.BlockCopy(this.RawDataAz, 0, this.shortAzData, 0, this.shortAzData.Length * 2);
                             }
                             catch (Exception e)
                             {
@@ -489,7 +488,7 @@ namespace AEDManager
                         {
                             try
                             {
-                                Buffer.BlockCopy(this.RawDataHr, 0, this.shortImpData, 0, this.RawDataHr.Length);
+                                Buffer.BlockCopy(this.RawDataHr, 0, this.shortImpData, 0, this.shortImpData.Length * 2);
                             }
                             catch (Exception e)
                             {

@@ -210,8 +210,7 @@ namespace AEDManager
                             Logger.Instance.LogString("M2607. RawData null.");
                             return null;
                         }
-                        // An odd final byte in RawData is dropped from the array but still copied,
-                        // which makes BlockCopy throw and reach the M2604 path.
+                        // An odd final byte in RawData is dropped from the array and is not copied.
                         shortData = new short[this.RawData.Length / 2];
                         if (shortData == null)
                         {
@@ -222,7 +221,7 @@ namespace AEDManager
 
                         try
                         {
-                            System.Buffer.BlockCopy(this.RawData, 0, shortData, 0, this.RawData.Length);
+                            System.Buffer.BlockCopy(this.RawData, 0, shortData, 0, shortData.Length * 2);
                         }
                         catch (Exception e)
                         {
@@ -282,8 +281,8 @@ namespace AEDManager
                 else
                 {
                     // Reached only when Data2 is empty. RawData is then either empty or null in
-                    // the Data-backed case, where this line throws.
-                    return this.RawData.Length / 2;
+                    // the Data-backed case, where null counts as no samples.
+                    return this.RawData == null ? 0 : this.RawData.Length / 2;
                 }
             }
         }
