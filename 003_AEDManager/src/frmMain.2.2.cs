@@ -128,8 +128,12 @@ namespace AEDManager
                     }
                 }
             }
-            // Drive watching is stopped and logs are cleaned even when closing was cancelled
-            // above, and Application.Exit is called in both cases.
+            // Drive watching is stopped, logs are cleaned and Application.Exit is called only when
+            // closing was not cancelled above.
+            if (e.Cancel)
+            {
+                return;
+            }
             if (backingStore != null)
             {
                 backingStore.StopWatchingDrives();
@@ -917,8 +921,6 @@ namespace AEDManager
                         treeViewAEDs.Nodes.Add(connectedNode);
                         treeViewAEDs.Nodes.Add(unConnectedNode);
                         treeViewRescues.Nodes.Clear();
-                        treeViewRescues.Nodes.Add(connectedNode);
-                        treeViewRescues.Nodes.Add(unConnectedNode);
                     }
                     curView = curSelection;
                     RefreshAEDList(false);
