@@ -436,6 +436,7 @@ namespace AEDManager
                     {
                         UpdateStatusBar("", backupColor);
                         Logger.Instance.LogString("M1076. Exception in saving factory parameter changes: " + ex.ToString());
+                        MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1076"));
                     }
                 }
             }
