@@ -190,10 +190,9 @@ namespace AEDManager
                                             });
 
                                         // This runs after WaitFor returns, so the list shows the
-                                        // deletion. The next line assumes m_selectedAED is set; a
-                                        // null there would throw.
+                                        // deletion. With no AED selected there is nothing to count.
                                         UpdateRescues();
-                                        if (m_selectedAED.RescueList.Count() == 0)
+                                        if (m_selectedAED != null && m_selectedAED.RescueList.Count() == 0)
                                         {
                                             // With no rescues left, the rescue tabs are hidden
                                             // rather than showing an empty view.
@@ -371,13 +370,13 @@ namespace AEDManager
 
         /// <summary>
         /// Arrow keys move the selection but raise no mouse click, so the rescue view is switched
-        /// here. This throws if no node is selected.
+        /// here. Nothing happens when no node is selected.
         /// </summary>
         private void treeViewRescues_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
-                if (treeViewRescues.SelectedNode.Tag is RescueRecord)
+                if (treeViewRescues.SelectedNode != null && treeViewRescues.SelectedNode.Tag is RescueRecord)
                     ChangeToRescue(treeViewRescues.SelectedNode.Tag as RescueRecord);
             }
         }
