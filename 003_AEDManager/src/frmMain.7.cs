@@ -668,19 +668,26 @@ namespace AEDManager
         /// </summary>
         private void AnimateNodeImage(TimeSpan pauseBetweenFrames, TreeNode node, params int[] imageIndicies)
         {
+            bool running = true;
             new Thread(() =>
             {
-                while (node != null)
+                while (running)
                 {
 
                     foreach (var imageIndez in imageIndicies)
                     {
-                        if (node == null)
+                        if (!running)
                         {
                             break;
                         }
                         MethodInvoker invoker = () =>
                         {
+                            AedRecord animRec = node.Tag as AedRecord;
+                            if (node.TreeView == null || animRec == null || !animRec.IsLoading)
+                            {
+                                running = false;
+                                return;
+                            }
                             // Rather than flagging this as busy by going from Idle to
                             // processing icon, we're gonna do it with a bit of add'l
                             // indication by use of the color red tint background.
@@ -693,7 +700,18 @@ namespace AEDManager
                             // separate icon.
                             node.BackColor = m_colorBusy;
                         };
-                        Invoke(invoker);
+                        try
+                        {
+                            Invoke(invoker);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            running = false;
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            running = false;
+                        }
                         Thread.Sleep(pauseBetweenFrames);
                     }
                 }
@@ -846,15 +864,15 @@ namespace AEDManager
         }
 
         /// <summary>
-        /// Matches by reference on Tag and looks only at the top-level nodes of each tree. Returns
-        /// null when nothing matches or when obj is not an AedRecord.
+        /// Matches by reference on Tag and looks only at the unit nodes under the connected and
+        /// not-connected roots. Returns null when nothing matches or when obj is not an AedRecord.
         /// </summary>
         private TreeNode FindNode(object obj)
         {
             //back-end-node
             if (obj is AedRecord)
             {
-                foreach (TreeNode connectedNodesNode in treeViewAEDs.Nodes)
+                foreach (TreeNode connectedNodesNode in connectedNode.Nodes)
                 {
                     if (connectedNodesNode.Tag == obj)
                     {
@@ -862,7 +880,7 @@ namespace AEDManager
                     }
                 }
 
-                foreach (TreeNode notConnectedNodesNode in treeViewRescues.Nodes)
+                foreach (TreeNode notConnectedNodesNode in unConnectedNode.Nodes)
                 {
                     if (notConnectedNodesNode.Tag == obj)
                     {
