@@ -2122,7 +2122,7 @@ namespace AEDManager
                 // below are made relative by subtracting rescue_start.
                 using (MemoryStream ms = AedIO.ReadFromAEDToMemory(mainFile.FullName, rescue_start, rescue_end))
                 {
-                    long startpos = ms.Position; //Will be 0
+                    long rescueLength = ms.Position; // ReadFromAEDToMemory leaves the position at the byte count
                     using (BinaryReader br = new BinaryReader(ms))
                     {
 
@@ -2149,12 +2149,12 @@ namespace AEDManager
                         // carries only its number and incident data.
                         if (formatRev == 3)
                         {
-                            ReadDataForOneRescue_Rev3(ms, br, newdata, ecg_data_start - rescue_start, startpos
+                            ReadDataForOneRescue_Rev3(ms, br, newdata, ecg_data_start - rescue_start, rescueLength
                                 , format, annIndexList, rescueExt, rfxDoc);
                         }
                         else if (formatRev == 4)
                         {
-                            ReadDataForOneRescue_Rev4(ms, br, newdata, ecg_data_start - rescue_start, startpos, format, annIndexList, rescueExt, rfxDoc, parent);
+                            ReadDataForOneRescue_Rev4(ms, br, newdata, ecg_data_start - rescue_start, rescueLength, format, annIndexList, rescueExt, rfxDoc, parent);
                         }
                         #endregion Rescue parameters;
                     }

@@ -37,7 +37,7 @@ namespace AEDManager.Tests
 
         /// <summary>
         /// With the event list dragged up as far as it goes, no room for a row below its header,
-        /// stepping onto 00:02 still selects the event there, Shock Delivered (issue 29).
+        /// stepping onto 00:02 still selects the event there, Shock Delivered.
         /// </summary>
         [Fact]
         public void SteppingOntoAnEventWithTheEventListSqueezedToItsHeaderSelectsIt()
