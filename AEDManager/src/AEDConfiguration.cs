@@ -21,8 +21,6 @@ namespace AEDManager
                 
         private AEDConfigurationData _data;
 
-        private bool _aedSaveFailed;
-
         #endregion
 
         #region public variables
@@ -195,8 +193,7 @@ namespace AEDManager
                 {
                     try
                     {
-                        SaveToAED(false);
-                        if (_aedSaveFailed)
+                        if (!SaveToAED(false))
                         {
                             _data.RevertChanges();
                             return;
@@ -333,12 +330,11 @@ namespace AEDManager
         /// <summary>
         /// SetDateTime true means a clock-only sync: local storage is done before the reboot and
         /// the field-by-field check is skipped. Failures here are shown to the user and never
-        /// thrown.
+        /// thrown; the result tells whether the AED took the configuration.
         /// </summary>
-        private void SaveToAED(bool SetDateTime)
+        private bool SaveToAED(bool SetDateTime)
         {
           string status;
-          _aedSaveFailed = false;
             if (Parent.SendIntent(IntentTask.cfg, "Processing Intent"))
             {
                 //send the newly created configfile over to the aed
@@ -419,31 +415,29 @@ namespace AEDManager
                   else if ((status == "New Config not applied") ||
                     (status != null && status.ToLower() == "failed verification"))
                   {
-                    _aedSaveFailed = true;
                     MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1303"));
-                    return;
+                    return false;
                   }
                   else
                   {
                     //log the unmodified message for recovery analysis.
                     Logger.Instance.LogString(status);
-                    _aedSaveFailed = true;
                     MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1304"));
-                    return;
+                    return false;
                   }
                 }
                 else
                 {
-                  _aedSaveFailed = true;
                   MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1305"));
-                    return;
+                    return false;
                 }
             }
             else
             {
-              _aedSaveFailed = true;
               MessageBox.Show(Localize.LocalMessage("localized_msg_Config_Save_unsuccessful", "M1306"));
+              return false;
             }
+            return true;
         }
         /// <summary>
         /// SetDateTime is unused here. The configuration always goes through

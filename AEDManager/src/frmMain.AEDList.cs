@@ -704,10 +704,6 @@ namespace AEDManager
                         {
                             Invoke(invoker);
                         }
-                        catch (ObjectDisposedException)
-                        {
-                            running = false;
-                        }
                         catch (InvalidOperationException)
                         {
                             running = false;
