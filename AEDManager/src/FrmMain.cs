@@ -426,10 +426,10 @@ namespace AEDManager
                     }
                 }
 
-                // Only records that have no load error and have a serial go into the map. Later
-                // records with the same serial overwrite earlier ones, so each serial gets exactly
-                // one node.
-                if (!aed.LoadError && !string.IsNullOrEmpty(aed.Serial))
+                // Only records that have a serial go into the map; those with a load error get an
+                // error node. Later records with the same serial overwrite earlier ones, so each
+                // serial gets exactly one node.
+                if (!string.IsNullOrEmpty(aed.Serial))
                 {
                     searchMap[aed.Serial] = aed;
                 }

@@ -459,8 +459,8 @@ namespace AEDManager
                     }
                 }
 
-                // Don't add AEDS w/ no serials or w/ errors.
-                if (!aed.LoadError && !String.IsNullOrEmpty(aed.Serial))
+                // Don't add AEDS w/ no serials. Those w/ errors get an error node below.
+                if (!String.IsNullOrEmpty(aed.Serial))
                 {
                     missingAeds[aed.Serial] = aed;
                 }

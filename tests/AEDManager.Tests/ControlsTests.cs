@@ -190,5 +190,25 @@ namespace AEDManager.Tests
                 Assert.Equal(Utility.Encrypt_Password("first1"), reader.ReadString());
             File.Delete(path);
         }
+
+        /// <summary>
+        /// The AED list shows a connected AED whose load failed as an error node.
+        /// </summary>
+        [Fact]
+        public void ConnectedAEDWhoseLoadFailedIsListedAsAnError()
+        {
+            var rec = new AedRecord(1, "G5T000999", "G5T000999", "", "G5");
+            rec.UpdateState(AEDState.Loading);
+            rec.SetConnectionState(AedRecord.AedConnection.AED_Connected);
+            rec.UpdateState(AEDState.LoadingError);
+            var root = new TreeNode();
+            using (frmMain main = LocalizeTests.BareMainWindow())
+            {
+                typeof(frmMain).GetField("_localize", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(main, new Localize(main));
+                typeof(frmMain).GetMethod("RefreshAEDList", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(TreeNode), typeof(IEnumerable<AedRecord>), typeof(bool) }, null)
+                    .Invoke(main, new object[] { root, new[] { rec }, false });
+            }
+            Assert.Equal("G5T000999 (" + new Localize(null).LocalString("localized_string_error") + ")", Assert.Single(root.Nodes.Cast<TreeNode>()).Text);
+        }
     }
 }
