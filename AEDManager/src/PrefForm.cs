@@ -43,6 +43,7 @@ namespace AEDManager
             InitializeComponent();
 
             this.textBoxExportPath.Text = AppConfig.Preferences.ExportPath;
+            this.txtFacProgPath.Text = AppConfig.Preferences.FactoryprogrammingPath;
 
             this.comboBoxlang.DisplayMember = "DisplayString";
             this.comboBoxlang.ValueMember = "InternalValue";
@@ -88,6 +89,7 @@ namespace AEDManager
             AppConfig.Preferences.SortAEDBy = AppPreferences.AEDSortParam.Serial;
 
             AppConfig.Preferences.ExportPath = textBoxExportPath.Text;
+            AppConfig.Preferences.FactoryprogrammingPath = txtFacProgPath.Text;
             AppConfig.Preferences.Lang = comboBoxlang.SelectedValue.ToString();
             // Preferences are written to disk before the language switch, so the new Lang is saved
             // even if switching fails.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -189,6 +190,39 @@ namespace AEDManager.Tests
             using (var reader = new BinaryReader(new FileStream(path, FileMode.Open)))
                 Assert.Equal(Utility.Encrypt_Password("first1"), reader.ReadString());
             File.Delete(path);
+        }
+
+        /// <summary>
+        /// A factory user's factory program path, typed in Preferences, is kept when it closes with OK.
+        /// </summary>
+        [Fact]
+        public void FactoryPathSetInPreferencesIsKeptOnOK()
+        {
+            Permission level = AppConfig.UserLevel;
+            string path = AppConfig.Preferences.FactoryprogrammingPath, lang = AppConfig.Preferences.Lang;
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            AppConfig.UserLevel = Permission.FACTORY;
+            // A language already chosen and in use, so that no message box asks for one.
+            AppConfig.Preferences.Lang = "en-US";
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            try
+            {
+                using (frmMain main = LocalizeTests.BareMainWindow())
+                using (var prefs = new PrefForm(main))
+                {
+                    prefs.Show();
+                    Find<TextBox>(prefs, "txtFacProgPath").Text = "/srv/factory";
+                    Find<Button>(prefs, "buttonOK").PerformClick();
+                }
+                Assert.Equal("/srv/factory", AppConfig.Preferences.FactoryprogrammingPath);
+            }
+            finally
+            {
+                AppConfig.UserLevel = level;
+                AppConfig.Preferences.FactoryprogrammingPath = path;
+                AppConfig.Preferences.Lang = lang;
+                System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+            }
         }
 
         /// <summary>
