@@ -417,6 +417,8 @@ namespace AEDManager
             // UpdateStatusBar returns the previous colour, and every exit path after this point
             // passes it back to restore the status bar.
             Color old = UpdateStatusBar(_localize.LocalString("localized_msg_Operation_In_Progress"), m_colorBusy);
+            AED prevAED = m_selectedAED;
+            AEDRescue prevRescue = m_selectedRescue;
 
             m_selectedAED = backingStore.GetAed(to);
             if (m_selectedAED == null)
@@ -433,6 +435,9 @@ namespace AEDManager
             {
                 UpdateStatusBar("", old);
                 MessageBox.Show(Localize.LocalMessage("localized_msg_error_loading_data_from_AED", "M1006") + m_selectedAED.LoadingException.ToString());
+                // The selection change is vetoed, so the previous device and rescue stay selected.
+                m_selectedAED = prevAED;
+                m_selectedRescue = prevRescue;
                 return false;
             }
 

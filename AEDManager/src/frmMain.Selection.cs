@@ -471,6 +471,8 @@ namespace AEDManager
             }
 
             Color prevStatusColor = UpdateStatusBar(_localize.LocalString("localized_msg_Operation_In_Progress"), m_colorBusy);
+            AED prevAED = m_selectedAED;
+            AEDRescue prevRescue = m_selectedRescue;
             // The device object is fetched from the backing store whether or not it is ready, so
             // the checks below must handle a partially loaded device.
             m_selectedAED = backingStore.GetAed(to); //gets the AED whether or not it's ready all wrapped up in one AED object                    
@@ -492,6 +494,9 @@ namespace AEDManager
             {              
                 UpdateStatusBar("", prevStatusColor);
                 MessageBox.Show(Localize.LocalMessage("localized_msg_error_loading_data_from_AED", "M1006") + m_selectedAED.LoadingException.ToString());
+                // The selection change is vetoed, so the previous device and rescue stay selected.
+                m_selectedAED = prevAED;
+                m_selectedRescue = prevRescue;
                 return false;
             }
 
