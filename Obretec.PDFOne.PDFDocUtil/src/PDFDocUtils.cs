@@ -678,7 +678,10 @@ namespace Obretec.PDFOne.PDFDocUtil
 
 				fileNamePtr = Marshal.StringToBSTR(filePath);
 
-				PdfNative.documentSave1(miDocHandle, fileNamePtr, saveParams);
+				if (PdfNative.documentSave1(miDocHandle, fileNamePtr, saveParams) != 1)
+				{
+					eErrors = DocUtilErrors.UnknownError;
+				}
 				Marshal.FreeBSTR(fileNamePtr);
 
 				Marshal.FreeHGlobal(saveParams);
@@ -709,7 +712,10 @@ namespace Obretec.PDFOne.PDFDocUtil
 
 				StreamComWrapper pfile = new StreamComWrapper(stream);
 
-				PdfNative.documentSave3(miDocHandle, pfile, saveParams);
+				if (PdfNative.documentSave3(miDocHandle, pfile, saveParams) != 1)
+				{
+					eErrors = DocUtilErrors.UnknownError;
+				}
 
 				Marshal.FreeHGlobal(saveParams);
 			}

@@ -59,6 +59,20 @@ namespace AEDManager.Tests
         }
 
         [Fact]
+        public void SavesAndReportsASaveThatFails()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            using (var doc = new PDFDocUtils())
+            {
+                doc.LoadDocument(MarksPdf(), false);
+                Assert.Equal(DocUtilErrors.Success, doc.SaveDocument(path));
+                Assert.NotEqual(DocUtilErrors.Success, doc.SaveDocument(Path.Combine(path, "in-a-file.pdf")));
+            }
+            Assert.StartsWith("%PDF", File.ReadAllText(path));
+            File.Delete(path);
+        }
+
+        [Fact]
         public void DrawsPageAsTurnedPng()
         {
             using (var doc = new PDFDocUtils())
