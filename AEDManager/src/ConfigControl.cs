@@ -1136,13 +1136,12 @@ namespace AEDManager
                         FileInfo newFilepath = new FileInfo(saveFile.FileName);
                         // Must run before the time zone formula, which reads baseminutes.
                         CalculateBaseMinutes();
-                        // baseminutes * 3600 here differs from baseminutes * 60 in
-                        // btnSyncDateTime_Click. For example, with baseminutes 330 and a selected
-                        // value of 100, this gives 1188000 - 230 = 1187770.
+                        // The same offset as btnSyncDateTime_Click sends. For example, with
+                        // baseminutes 330 and a selected value of 100, this gives 19800 - 230 = 19570.
                         if(int.Parse(cbTimeZone.ComboboxStringvalue) < 0)
-                        _aed.Configuration.Data.TimeZoneFld.Value = (-(baseminutes * 3600 - ((int.Parse(cbTimeZone.ComboboxSelectedValue)) + baseminutes))).ToString();
+                        _aed.Configuration.Data.TimeZoneFld.Value = (-(baseminutes * 60 - ((int.Parse(cbTimeZone.ComboboxSelectedValue)) + baseminutes))).ToString();
                         else
-                        _aed.Configuration.Data.TimeZoneFld.Value = (baseminutes * 3600 + ((int.Parse(cbTimeZone.ComboboxSelectedValue)) - baseminutes)).ToString();
+                        _aed.Configuration.Data.TimeZoneFld.Value = (baseminutes * 60 + ((int.Parse(cbTimeZone.ComboboxSelectedValue)) - baseminutes)).ToString();
                         // The TimeZoneFld change is made on _aed.Configuration.Data and stays
                         // there after the export.
                         _aed.Configuration.SaveConfigADX(newFilepath);
