@@ -286,8 +286,7 @@ namespace AEDManager
         protected T? GetValueEnum<T>(string key) where T : struct
         {
             var fld = this.Get(key);
-            // The field is used directly, so the key must exist.
-            if (fld.IsDefined)
+            if (fld != null && fld.IsDefined)
                 return fld.GetValueEnum<T>();
             return null;
         }
