@@ -133,10 +133,9 @@ namespace AEDManager
                 return;
             }
 
-            // Only the file name is kept, so subfolders below oldDirectory are flattened into
-            // newDirectory.
-            string oldFileName = System.IO.Path.GetFileName(Path);
-            string newFileName = System.IO.Path.Combine(newDirectory, oldFileName);
+            // The part below oldDirectory, subfolders included, is kept under newDirectory.
+            string relativePath = Path.Substring(oldDirectory.Length).TrimStart(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+            string newFileName = System.IO.Path.Combine(newDirectory, relativePath);
             Path = newFileName;
         }
 
